@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using Wrapper;//C#接口
 
 namespace Demo
 {
@@ -414,7 +413,7 @@ namespace Demo
                 return;
             }
 
-            WeightedMedianBlurDialog dlg = new WeightedMedianBlurDialog(MainCanvas, TimeUse, "加权中值模糊");
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "加权中值模糊");
             // Passing this makes the form the owner of the dialog.
             dlg.ShowDialog(this);
             

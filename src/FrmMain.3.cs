@@ -15,6 +15,7 @@ namespace Demo
         /// </summary>
         unsafe void MenuHistGramMatching_Click(object sender, EventArgs e)
         {
+            if (MainCanvas.Image == null) return;
             OpenFileDialog Dlg = new OpenFileDialog();
             Dlg.Filter = "All files(*.*) |*.*|Bitmap files (*.Bitmap)|*.Bmp|Jpeg files (*.jpg)|*.jpg|Png files (*.png)|*.png";
             if (System.Windows.Forms.DialogResult.OK == Dlg.ShowDialog())
@@ -60,11 +61,13 @@ namespace Demo
                     }
                     else
                     {   //计算直方图
+                        int Bpp = System.Drawing.Image.GetPixelFormatSize(Img.PixelFormat) / 8;
                         for (int k = 0; k < rBmpData.Height; k++)
                         {
                             byte* pData = ((byte*)rBmpData.Scan0) + k * rBmpData.Stride;
-                            for (int i = 0; i < rBmpData.Width; i++)
+                            for (int i = 0; i < rBmpData.Width * Bpp; i++)
                             {
+                                if (i % Bpp == 3) continue;     // 32位图的Alpha不计入
                                 // Every byte read is counted into all three histograms, so they
                                 // end up with identical counts.
                                 nHistR[pData[i]]++;
@@ -217,7 +220,7 @@ namespace Demo
             QueryPerformanceFrequency(ref uiFrequency);
             QueryPerformanceCounter(ref uiFrom);
 
-            IM_WhiteNoise(MainCanvas.ImageData, MainCanvas.Width, MainCanvas.Height, MainCanvas.Stride);
+            IM_WhiteNoise(MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
 
             QueryPerformanceCounter(ref uiTo);
             TimeUse.Text = "计算用时" + Math.Round((double)((uiTo - uiFrom) * 1000) / uiFrequency, 2) + "ms.";
@@ -251,6 +254,7 @@ namespace Demo
         /// </summary>
         unsafe void toolStripMenuItem3_Click(object sender, EventArgs e)
         {
+            if (MainCanvas.Image == null) return;
             long uiFrequency = 0;
             long uiFrom = 0, uiTo = 0;
 
@@ -294,6 +298,7 @@ namespace Demo
 
         unsafe void MenuHqnx_Click(object sender, EventArgs e)
         {
+            if (MainCanvas.Image == null) return;
             // ElapsedMilliseconds is a whole number of milliseconds. Short runs show 0 ms, unlike
             // the QueryPerformanceCounter handlers, which round to two decimals.
             System.Diagnostics.Stopwatch timewatch = new System.Diagnostics.Stopwatch();
@@ -352,6 +357,8 @@ namespace Demo
         private void MenuSpecularityRemoval_Click(object sender, EventArgs e)
         {
             if (MainCanvas.Image == null) return;
+            GuidedFilterDialog Dlg = new GuidedFilterDialog(MainCanvas, TimeUse, "高光去除");
+            Dlg.ShowDialog();
         }
 
         private void MenuMosaic_Click(object sender, EventArgs e)
@@ -503,7 +510,7 @@ namespace Demo
         private void MenuShadingCorrection_Click(object sender, EventArgs e)
         {
             if (MainCanvas.Image == null) return;
-            ShadingFilterDialog Dlg = new ShadingFilterDialog(MainCanvas, TimeUse, "浓淡补正");
+            MakeUpDialog Dlg = new MakeUpDialog(MainCanvas, TimeUse, "浓淡补正");
             Dlg.ShowDialog();
         }
 

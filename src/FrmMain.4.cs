@@ -390,9 +390,8 @@ namespace Demo
             {
                 return;
             }
-            // EdgeCannyDialog is given the "EdgeDeriche" string, so the same dialog class can
-            // serve more than one edge detector.
-            EdgeCannyDialog frm = new EdgeCannyDialog(MainCanvas, TimeUse, "EdgeDeriche");
+            // BlurBasedDialog's "Deriche边缘" branch runs the Deriche edge detector.
+            BlurBasedDialog frm = new BlurBasedDialog(MainCanvas, TimeUse, "Deriche边缘");
             frm.ShowDialog();
         }
 
@@ -709,7 +708,7 @@ namespace Demo
             }
             float NoiseVarian = 0;
             // The variance comes back through the out argument and is shown as returned.
-            IM_EstimateNoise(MainCanvas.ImageData, MainCanvas.Width, MainCanvas.Height, MainCanvas.Stride, out NoiseVarian);
+            IM_EstimateNoise(MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out NoiseVarian);
             MessageBox.Show("估计的图像噪音方差为:" + NoiseVarian.ToString());
         }
 
@@ -738,7 +737,7 @@ namespace Demo
             }
             float Angle1 = 0;
             float Angle2 = 0;
-            IM_EstimateTiltAndSlant(MainCanvas.ImageData, MainCanvas.Width, MainCanvas.Height, MainCanvas.Stride, out Angle1, out Angle2);
+            IM_EstimateTiltAndSlant(MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Angle1, out Angle2);
             // The two angles appear in separate modal boxes. The second box shows only after the
             // first is dismissed.
             MessageBox.Show("估计的入射光倾角（X轴夹角）:" + Angle1.ToString());

@@ -1624,6 +1624,7 @@ namespace Demo
             this.MenuMultImage.Name = "MenuMultImage";
             this.MenuMultImage.Size = new System.Drawing.Size(386, 22);
             this.MenuMultImage.Text = "MultImage（多图先关）";
+            this.MenuMultImage.DropDownOpening += new System.EventHandler(this.MenuMultImage_Click);
             // 
             // MenuBlend
             // 

@@ -6,8 +6,295 @@ using System.Drawing.Imaging;
 
 namespace Demo
 {
+    /// <summary>
+    /// 传给IM_BitBlt的图像描述：宽、高、跨度、通道数和像素数据指针，字段顺序与原生定义一致。
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct IM_Bitmap
+    {
+        public int Width;
+        public int Height;
+        public int Stride;
+        public int Channel;
+        public IntPtr Data;
+    }
+
     public partial class FrmMain : Form
     {
+        public FrmMain()
+        {
+            InitializeComponent();
+        }
+
+        #region 文件和视图
+
+        /// <summary>
+        /// 打开图像：8位灰度、24位和32位图像保留各自的通道数。
+        /// </summary>
+        private void MenuLoad_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog Dlg = new OpenFileDialog();
+            Dlg.Filter = "图像文件|*.bmp;*.jpg;*.jpeg;*.png;*.gif;*.tif;*.tiff|所有文件|*.*";
+            if (Dlg.ShowDialog() == DialogResult.OK)
+            {
+                OpenImage(Dlg.FileName);
+            }
+        }
+
+        private void OpenImage(string FileName)
+        {
+            // The canvas copies the pixels, so the file is released at once.
+            using (Bitmap Bmp = new Bitmap(FileName))
+            {
+                MainCanvas.Image = Bmp;
+            }
+            MainCanvas.ImageFile = FileName;
+            FilePathStatus.Text = FileName;
+            ShowImageStatus();
+            SetZoom(1);
+        }
+
+        /// <summary>
+        /// 保存图像，格式由扩展名决定。
+        /// </summary>
+        private void MenuSave_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            SaveFileDialog Dlg = new SaveFileDialog();
+            Dlg.Filter = "BMP|*.bmp|PNG|*.png|JPEG|*.jpg|TIFF|*.tif";
+            if (Dlg.ShowDialog() == DialogResult.OK)
+            {
+                SaveImage(Dlg.FileName);
+            }
+        }
+
+        unsafe private void SaveImage(string FileName)
+        {
+            int Width = MainCanvas.Image.Width, Height = MainCanvas.Image.Height;
+            using (Bitmap Bmp = new Bitmap(Width, Height, MainCanvas.Image.PixelFormat))
+            {
+                if (MainCanvas.Channel == 1)
+                {
+                    Bmp.Palette = MainCanvas.Image.Palette;
+                }
+                BitmapData Data = Bmp.LockBits(new Rectangle(0, 0, Width, Height), ImageLockMode.WriteOnly, Bmp.PixelFormat);
+                for (int Y = 0; Y < Height; Y++)
+                {
+                    CopyMemory((byte*)Data.Scan0 + Y * Data.Stride, MainCanvas.ImageData + Y * MainCanvas.Stride, Math.Min(Data.Stride, MainCanvas.Stride));
+                }
+                Bmp.UnlockBits(Data);
+
+                string Ext = System.IO.Path.GetExtension(FileName).ToLowerInvariant();
+                ImageFormat Format = Ext == ".png" ? ImageFormat.Png : Ext == ".jpg" || Ext == ".jpeg" ? ImageFormat.Jpeg : Ext == ".tif" || Ext == ".tiff" ? ImageFormat.Tiff : ImageFormat.Bmp;
+                Bmp.Save(FileName, Format);
+            }
+            MainCanvas.ImageFile = FileName;
+            FilePathStatus.Text = FileName;
+        }
+
+        private void MenuExit_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void MenuGrayMode_Click(object sender, EventArgs e)
+        {
+            ConvertChannel(1);
+        }
+
+        private void MenuBGR_Click(object sender, EventArgs e)
+        {
+            ConvertChannel(3);
+        }
+
+        private void MenuBGRA_Click(object sender, EventArgs e)
+        {
+            ConvertChannel(4);
+        }
+
+        /// <summary>
+        /// 把画布转为1、3或4通道：灰度取0.299R+0.587G+0.114B，新的Alpha通道为255。
+        /// </summary>
+        unsafe private void ConvertChannel(int Channel)
+        {
+            if (MainCanvas.Image == null || MainCanvas.Channel == Channel)
+            {
+                return;
+            }
+
+            int Width = MainCanvas.Image.Width, Height = MainCanvas.Image.Height;
+            int SrcChannel = MainCanvas.Channel, SrcStride = MainCanvas.Stride;
+            PixelFormat Format = Channel == 1 ? PixelFormat.Format8bppIndexed : Channel == 3 ? PixelFormat.Format24bppRgb : PixelFormat.Format32bppArgb;
+            using (Bitmap Bmp = new Bitmap(Width, Height, Format))
+            {
+                BitmapData Data = Bmp.LockBits(new Rectangle(0, 0, Width, Height), ImageLockMode.WriteOnly, Format);
+                for (int Y = 0; Y < Height; Y++)
+                {
+                    byte* Src = MainCanvas.ImageData + Y * SrcStride;
+                    byte* Dest = (byte*)Data.Scan0 + Y * Data.Stride;
+                    for (int X = 0; X < Width; X++, Src += SrcChannel, Dest += Channel)
+                    {
+                        int Blue = Src[0], Green = SrcChannel == 1 ? Src[0] : Src[1], Red = SrcChannel == 1 ? Src[0] : Src[2];
+                        if (Channel == 1)
+                        {
+                            Dest[0] = (byte)((Red * 299 + Green * 587 + Blue * 114 + 500) / 1000);
+                        }
+                        else
+                        {
+                            Dest[0] = (byte)Blue;
+                            Dest[1] = (byte)Green;
+                            Dest[2] = (byte)Red;
+                            if (Channel == 4) Dest[3] = SrcChannel == 4 ? Src[3] : (byte)255;
+                        }
+                    }
+                }
+                Bmp.UnlockBits(Data);
+                if (Channel == 1)
+                {
+                    // 调色板第i项设为灰度i，像素值即亮度。
+                    ColorPalette Pal = Bmp.Palette;
+                    for (int i = 0; i < Pal.Entries.Length; i++)
+                    {
+                        Pal.Entries[i] = Color.FromArgb(255, i, i, i);
+                    }
+                    Bmp.Palette = Pal;
+                }
+                MainCanvas.Image = Bmp;
+            }
+            ShowImageStatus();
+        }
+
+        /// <summary>
+        /// 状态栏：图像大小和通道。
+        /// </summary>
+        private void ShowImageStatus()
+        {
+            sizeToolStripStatusLabel.Text = MainCanvas.Image.Width.ToString() + " × " + MainCanvas.Image.Height.ToString();
+            MenuGrayMode.Checked = MainCanvas.Channel == 1;
+            MenuBGR.Checked = MainCanvas.Channel == 3;
+            MenuBGRA.Checked = MainCanvas.Channel == 4;
+            ChannelStatus.Text = MainCanvas.Channel == 1 ? MenuGrayMode.Text : MainCanvas.Channel == 3 ? MenuBGR.Text : MenuBGRA.Text;
+        }
+
+        private static readonly double[] ZoomLevels = { 0.125, 0.25, 0.5, 1, 2, 3, 4, 5, 10 };
+
+        private void SetZoom(double Zoom)
+        {
+            MainCanvas.Zoom = Zoom;
+            ZoomFactor.Text = (Zoom * 100).ToString() + "%";
+            ToolStripMenuItem[] Items = { MenuZoom12, MenuZoom25, MenuZoom50, MenuZoom100, MenuZoom200, MenuZoom300, MenuZoom400, MenuZoom500, MenuZoom1000 };
+            for (int i = 0; i < Items.Length; i++)
+            {
+                Items[i].Checked = ZoomLevels[i] == Zoom;
+            }
+            LayoutCanvas();
+        }
+
+        private void MenuZoom12_Click(object sender, EventArgs e) { SetZoom(0.125); }
+
+        private void MenuZoom25_Click(object sender, EventArgs e) { SetZoom(0.25); }
+
+        private void MenuZoom50_Click(object sender, EventArgs e) { SetZoom(0.5); }
+
+        private void MenuZoom100_Click(object sender, EventArgs e) { SetZoom(1); }
+
+        private void MenuZoom200_Click(object sender, EventArgs e) { SetZoom(2); }
+
+        private void MenuZoom300_Click(object sender, EventArgs e) { SetZoom(3); }
+
+        private void MenuZoom400_Click(object sender, EventArgs e) { SetZoom(4); }
+
+        private void MenuZoom500_Click(object sender, EventArgs e) { SetZoom(5); }
+
+        private void MenuZoom1000_Click(object sender, EventArgs e) { SetZoom(10); }
+
+        /// <summary>
+        /// 滚轮向上放大一级，向下缩小一级。
+        /// </summary>
+        private void Canvas_MouseWheel(object sender, MouseEventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            int Index = Array.IndexOf(ZoomLevels, MainCanvas.Zoom);
+            if (Index < 0) Index = 3;
+            Index = Math.Max(0, Math.Min(ZoomLevels.Length - 1, Index + Math.Sign(e.Delta)));
+            SetZoom(ZoomLevels[Index]);
+        }
+
+        /// <summary>
+        /// 画布小于显示区时居中，大于时出现滚动条，按滚动条位置偏移。
+        /// </summary>
+        private void LayoutCanvas()
+        {
+            Control Area = Container.ContentPanel;
+            int AreaW = Area.ClientSize.Width, AreaH = Area.ClientSize.Height;
+            bool NeedH = MainCanvas.Width > AreaW, NeedV = MainCanvas.Height > AreaH;
+            if (NeedV) AreaW -= ScrollV.Width;
+            if (NeedH) AreaH -= ScrollH.Height;
+            ScrollH.Visible = NeedH;
+            ScrollV.Visible = NeedV;
+            ScrollH.Maximum = MainCanvas.Width;
+            ScrollH.LargeChange = Math.Max(1, AreaW);
+            ScrollH.Value = Math.Max(0, Math.Min(ScrollH.Value, MainCanvas.Width - AreaW));
+            ScrollV.Maximum = MainCanvas.Height;
+            ScrollV.LargeChange = Math.Max(1, AreaH);
+            ScrollV.Value = Math.Max(0, Math.Min(ScrollV.Value, MainCanvas.Height - AreaH));
+            MainCanvas.Location = new Point(NeedH ? -ScrollH.Value : (AreaW - MainCanvas.Width) / 2, NeedV ? -ScrollV.Value : (AreaH - MainCanvas.Height) / 2);
+        }
+
+        private void ScrollH_Scroll(object sender, ScrollEventArgs e)
+        {
+            LayoutCanvas();
+        }
+
+        private void ScrollV_Scroll(object sender, ScrollEventArgs e)
+        {
+            LayoutCanvas();
+        }
+
+        private void MainCanvas_Resize(object sender, EventArgs e)
+        {
+            LayoutCanvas();
+        }
+
+        private void FrmMain_Resize(object sender, EventArgs e)
+        {
+            LayoutCanvas();
+        }
+
+        private void FrmMain_Load(object sender, EventArgs e)
+        {
+            TimeUse.Text = "";
+            LayoutCanvas();
+        }
+
+        /// <summary>
+        /// 鼠标在图像中的位置。
+        /// </summary>
+        private void MainCanvas_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            mouseToolStripStatusLabel.Text = "X: " + ((int)(e.X / MainCanvas.Zoom)).ToString() + "  Y: " + ((int)(e.Y / MainCanvas.Zoom)).ToString();
+        }
+
+        private void MyMenu_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        {
+
+        }
+
+        #endregion
+
         /// <summary>
         /// Every import from the native library resolves through this one name, so renaming or
         /// moving the DLL means changing only this constant. Binding is lazy: a missing DLL shows
@@ -420,7 +707,7 @@ namespace Demo
         private static extern unsafe int IM_Arithmetic_Sqrt_Image(byte* Src, byte* Dest, int Width, int Height, int Stride);
 
         [System.Runtime.InteropServices.DllImport(dllpath, CallingConvention = CallingConvention.StdCall, ExactSpelling = true, CharSet = CharSet.Unicode)]
-        private static extern unsafe int IM_Arithmetic_Log_Image(byte* Src, byte* Dest, int Width, int Height, int Stride);
+        private static extern unsafe int IM_Arithmetic_Log_Image(byte* Src, byte* Dest, int Width, int Height, int Stride, float Base = 255);
 
         [System.Runtime.InteropServices.DllImport(dllpath, CallingConvention = CallingConvention.StdCall, ExactSpelling = true, CharSet = CharSet.Unicode)]
         private static extern unsafe int IM_Bandpass(byte* Src, byte* Dest, int Width, int Height, int Stride);
@@ -714,5 +1001,677 @@ namespace Demo
         private ToolStripMenuItem MenuShadowAndHighlight;
         private ToolStripMenuItem MenuWaveletDenoise;
         private ToolStripMenuItem MenuWaveletSharpen;
+
+        #region 编辑、调整、模糊、锐化、增强和其他菜单的命令
+
+        /// <summary>
+        /// 左右翻转
+        /// </summary>
+        unsafe private void MenuFlipLeftRight_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+            sw.Start();
+
+            // Source and destination are the canvas's own pixels, so the mirror runs in place.
+            IM_FlipLeftRight(new IntPtr(MainCanvas.ImageData), new IntPtr(MainCanvas.ImageData), MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
+
+            sw.Stop();
+            TimeUse.Text = "计算用时" + sw.ElapsedMilliseconds.ToString() + "ms.";
+            MainCanvas.Refresh();
+        }
+
+        /// <summary>
+        /// 转置（宽高互换）
+        /// </summary>
+        private void MenuTranspose_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            TransformToNewBitmap(MainCanvas.Image.Height, MainCanvas.Image.Width, IM_Transpose);
+        }
+
+        /// <summary>
+        /// 顺时针旋转90度（宽高互换）
+        /// </summary>
+        private void MenuRotate90_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            TransformToNewBitmap(MainCanvas.Image.Height, MainCanvas.Image.Width, IM_Rotate90);
+        }
+
+        /// <summary>
+        /// 顺时针旋转270度，即逆时针旋转90度（宽高互换）
+        /// </summary>
+        private void Menu270_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            TransformToNewBitmap(MainCanvas.Image.Height, MainCanvas.Image.Width, IM_Rotate270);
+        }
+
+        /// <summary>
+        /// 旋转180度
+        /// </summary>
+        unsafe private void MenuRotate180_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            int width = MainCanvas.Image.Width;
+            int height = MainCanvas.Image.Height;
+
+            System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+            sw.Start();
+
+            // A half turn keeps the size, so it runs in place on the canvas pixels.
+            IM_Rotate180(new IntPtr(MainCanvas.ImageData), new IntPtr(MainCanvas.ImageData), width, height, MainCanvas.Stride, width, height, MainCanvas.Stride);
+
+            sw.Stop();
+            TimeUse.Text = "计算用时" + sw.ElapsedMilliseconds.ToString() + "ms.";
+            MainCanvas.Refresh();
+        }
+
+        /// <summary>
+        /// 缩放：先询问新的宽度和高度，再用双线性插值缩放
+        /// </summary>
+        private void MenuResample_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            // No dialog class asks for a size, so a small prompt is built here.
+            Form dlg = new Form()
+            {
+                Text = "缩放",
+                FormBorderStyle = FormBorderStyle.FixedDialog,
+                StartPosition = FormStartPosition.CenterParent,
+                MinimizeBox = false,
+                MaximizeBox = false,
+                ShowInTaskbar = false,
+                ClientSize = new Size(200, 100)
+            };
+            NumericUpDown NewWidth = new NumericUpDown() { Name = "NewWidth", Location = new Point(60, 10), Minimum = 1, Maximum = 10000, Value = Math.Min(MainCanvas.Image.Width, 10000) };
+            NumericUpDown NewHeight = new NumericUpDown() { Name = "NewHeight", Location = new Point(60, 40), Minimum = 1, Maximum = 10000, Value = Math.Min(MainCanvas.Image.Height, 10000) };
+            Button btnOk = new Button() { Name = "btnOk", Text = "确定", DialogResult = DialogResult.OK, Location = new Point(20, 70) };
+            Button btnCancel = new Button() { Name = "btnCancel", Text = "取消", DialogResult = DialogResult.Cancel, Location = new Point(105, 70) };
+            dlg.Controls.AddRange(new Control[] {
+                new Label() { Text = "宽度：", Location = new Point(10, 12), AutoSize = true }, NewWidth,
+                new Label() { Text = "高度：", Location = new Point(10, 42), AutoSize = true }, NewHeight,
+                btnOk, btnCancel });
+            dlg.AcceptButton = btnOk;
+            dlg.CancelButton = btnCancel;
+
+            if (dlg.ShowDialog() == DialogResult.OK)
+            {
+                // InterpolationMode 1 is bilinear (0 nearest, 2 bicubic).
+                TransformToNewBitmap((int)NewWidth.Value, (int)NewHeight.Value,
+                    (Src, Dest, SrcW, SrcH, StrideS, DstW, DstH, StrideD) => IM_Resample(Src, Dest, SrcW, SrcH, StrideS, DstW, DstH, StrideD, 1));
+            }
+            dlg.Dispose();
+        }
+
+        /// <summary>
+        /// 转置、旋转90/270度和缩放共用：按画布的像素格式新建DstW×DstH的位图（8位图配灰度调色板），
+        /// 原生函数从画布读、往新位图写，成功后换到画布上
+        /// </summary>
+        unsafe private void TransformToNewBitmap(int DstW, int DstH, Func<IntPtr, IntPtr, int, int, int, int, int, int, int> Transform)
+        {
+            Bitmap bitmap = new Bitmap(DstW, DstH, MainCanvas.Image.PixelFormat);
+            if (bitmap.PixelFormat == PixelFormat.Format8bppIndexed)
+            {
+                ColorPalette palette = bitmap.Palette;
+                for (int i = 0; i < palette.Entries.Length; i++)//这一段建立调色板，没有调色板显示会不正常
+                {
+                    palette.Entries[i] = Color.FromArgb(255, i, i, i);
+                }
+                bitmap.Palette = palette;
+            }
+            BitmapData bmpData = bitmap.LockBits(new Rectangle(0, 0, DstW, DstH), ImageLockMode.ReadWrite, bitmap.PixelFormat);
+
+            System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+            sw.Start();
+
+            int ret = Transform(new IntPtr(MainCanvas.ImageData), bmpData.Scan0, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, DstW, DstH, bmpData.Stride);
+
+            sw.Stop();
+            TimeUse.Text = "计算用时" + sw.ElapsedMilliseconds.ToString() + "ms.";
+
+            // GDI+ can't draw a locked bitmap, so unlock before it goes to the canvas. The canvas
+            // copies the pixels when its Image is set, so the bitmap can go afterwards.
+            bitmap.UnlockBits(bmpData);
+            if (ret == 0)
+            {
+                MainCanvas.Image = bitmap;
+            }
+            bitmap.Dispose();
+        }
+
+        /// <summary>
+        /// BitBlt：把左上角四分之一的图像块复制到图像中央（源和目标是同一幅图）
+        /// </summary>
+        unsafe private void MenuBitBlt_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            IM_Bitmap bmp = new IM_Bitmap()
+            {
+                Width = MainCanvas.Image.Width,
+                Height = MainCanvas.Image.Height,
+                Stride = MainCanvas.Stride,
+                Channel = MainCanvas.Channel,
+                Data = new IntPtr(MainCanvas.ImageData)
+            };
+            int blockW = bmp.Width / 2, blockH = bmp.Height / 2;
+
+            System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+            sw.Start();
+
+            // The block is DstW by DstH from (SrcX, SrcY); the source and target overlap when
+            // both are this image, which the native copy allows.
+            IM_BitBlt(ref bmp, (bmp.Width - blockW) / 2, (bmp.Height - blockH) / 2, blockW, blockH, ref bmp, 0, 0);
+
+            sw.Stop();
+            TimeUse.Text = "计算用时" + sw.ElapsedMilliseconds.ToString() + "ms.";
+            MainCanvas.Refresh();
+        }
+
+        /// <summary>
+        /// 自动颜色增强
+        /// </summary>
+        unsafe private void MenuAutoEnhanceColors_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+            sw.Start();
+
+            IM_AutoEnhanceColors(new IntPtr(MainCanvas.ImageData), new IntPtr(MainCanvas.ImageData), MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
+
+            sw.Stop();
+            TimeUse.Text = "计算用时" + sw.ElapsedMilliseconds.ToString() + "ms.";
+            MainCanvas.Refresh();
+        }
+
+        /// <summary>
+        /// 曲线（固定的S形曲线，提高对比度）
+        /// </summary>
+        unsafe private void MenuCurve_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+            sw.Start();
+
+            IM_Curve_PureC(new IntPtr(MainCanvas.ImageData), new IntPtr(MainCanvas.ImageData), MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
+
+            sw.Stop();
+            TimeUse.Text = "计算用时" + sw.ElapsedMilliseconds.ToString() + "ms.";
+            MainCanvas.Refresh();
+        }
+
+        /// <summary>
+        /// 去色
+        /// </summary>
+        private void MenuDesaturate_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            NoParaDialog dlg = new NoParaDialog(MainCanvas, TimeUse, "去色");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 自然饱和度
+        /// </summary>
+        private void MenuVibrance_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "自然饱和度");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 平均值：整幅图填成它的平均颜色
+        /// </summary>
+        unsafe private void MenuAverageBlur_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+            sw.Start();
+
+            IM_AverageBlur(new IntPtr(MainCanvas.ImageData), new IntPtr(MainCanvas.ImageData), MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
+
+            sw.Stop();
+            TimeUse.Text = "计算用时" + sw.ElapsedMilliseconds.ToString() + "ms.";
+            MainCanvas.Refresh();
+        }
+
+        /// <summary>
+        /// 方框模糊
+        /// </summary>
+        private void MenuBoxBlur_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "方框模糊");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 指数模糊
+        /// </summary>
+        private void MenuExpBlur_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "指数模糊");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 高斯模糊
+        /// </summary>
+        private void MenuGaussBlur_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "高斯模糊");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 导向滤波
+        /// </summary>
+        private void MenuGuideFilter_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            GuidedFilterDialog dlg = new GuidedFilterDialog(MainCanvas, TimeUse, "导向滤波");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// DCT去噪
+        /// </summary>
+        private void MenuDCT_Denoising_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "DCT去噪");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// LEE均方差滤波
+        /// </summary>
+        private void MenuLeeAdditvieNoiseFilter_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            GuidedFilterDialog dlg = new GuidedFilterDialog(MainCanvas, TimeUse, "Lee均方差滤波");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 曲率滤波（平均曲率，迭代10次）
+        /// </summary>
+        unsafe private void MenuCurvatureFilter_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+            sw.Start();
+
+            // FilterType: 0 TV, 1 mean curvature, 2 Gaussian curvature.
+            IM_CurvatureFilter(MainCanvas.ImageData, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, 1, 10);
+
+            sw.Stop();
+            TimeUse.Text = "计算用时" + sw.ElapsedMilliseconds.ToString() + "ms.";
+            MainCanvas.Refresh();
+        }
+
+        /// <summary>
+        /// 锐化
+        /// </summary>
+        private void MenuEasySharpen_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            NoParaDialog dlg = new NoParaDialog(MainCanvas, TimeUse, "锐化");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 多尺度锐化
+        /// </summary>
+        private void MenuMultiScaleSharpen_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "多尺度锐化");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 高反差保留锐化
+        /// </summary>
+        private void MenuHighPassSharpen_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "高反差保留锐化");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 边缘保留锐化
+        /// </summary>
+        private void MenuEPFSharpen_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "保边锐化");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// USM锐化
+        /// </summary>
+        private void MenuUnsharpMask_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            USMSharpenFilterDialog dlg = new USMSharpenFilterDialog(MainCanvas, TimeUse, "USM锐化");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 增强型CLAHE
+        /// </summary>
+        private void MenuEnhancedCLAHE_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            USMSharpenFilterDialog dlg = new USMSharpenFilterDialog(MainCanvas, TimeUse, "强化的CLAHE");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 局部方差增强
+        /// </summary>
+        private void MenuIM_LSD_SSE_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            USMSharpenFilterDialog dlg = new USMSharpenFilterDialog(MainCanvas, TimeUse, "局部均方差图像增强");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// Drago版HDR
+        /// </summary>
+        private void Menu_TonemapDrago_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            GuidedFilterDialog dlg = new GuidedFilterDialog(MainCanvas, TimeUse, "Drago色调映射");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 暗通道去雾
+        /// </summary>
+        private void MenuHazeRemovalBasedOnDarkChannelPrior_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            HazeRemovalBasedOnDarkChannelPriorDialog dlg = new HazeRemovalBasedOnDarkChannelPriorDialog(MainCanvas, TimeUse, "暗通道去雾");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 显示频谱图（替换画布上的图像）
+        /// </summary>
+        unsafe private void MenuShowFFT_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+            sw.Start();
+
+            IM_ShowFFT(new IntPtr(MainCanvas.ImageData), new IntPtr(MainCanvas.ImageData), MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
+
+            sw.Stop();
+            TimeUse.Text = "计算用时" + sw.ElapsedMilliseconds.ToString() + "ms.";
+            MainCanvas.Refresh();
+        }
+
+        /// <summary>
+        /// FFT卷积
+        /// </summary>
+        private void MenuFFTConv2_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "FFT卷积");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 磨皮和美白
+        /// </summary>
+        private void MenuMakeUp_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            // No caption branch of MakeUpDialog matches this one, so it runs its skin-smoothing
+            // path.
+            MakeUpDialog dlg = new MakeUpDialog(MainCanvas, TimeUse, "磨皮和美白");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 曝光过度
+        /// </summary>
+        private void MenuExposal_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            NoParaDialog dlg = new NoParaDialog(MainCanvas, TimeUse, "曝光过度");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 高反差保留
+        /// </summary>
+        private void MenuHighPass_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "高反差保留");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 最小值
+        /// </summary>
+        private void MenuMinFilter_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "最小值");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 最大值
+        /// </summary>
+        private void MenuMaxFilter_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "最大值");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 标准差（局部方差）
+        /// </summary>
+        private void MenuStdFilter_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            BlurBasedDialog dlg = new BlurBasedDialog(MainCanvas, TimeUse, "局部方差");
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// 肤色范围，返回8位灰度图表示的肤色区域（肤色为255，其他为0）
+        /// </summary>
+        unsafe private void MenuSkineArea_Click(object sender, EventArgs e)
+        {
+            if (MainCanvas.Image == null)
+            {
+                return;
+            }
+
+            Bitmap bitmap2 = new Bitmap(MainCanvas.Image.Width, MainCanvas.Image.Height, PixelFormat.Format8bppIndexed);//8位灰度图
+            ColorPalette palette2 = bitmap2.Palette;
+            for (int i = 0; i < palette2.Entries.Length; i++)//这一段建立调色板，没有调色板显示会不正常
+            {
+                palette2.Entries[i] = Color.FromArgb(255, i, i, i);
+            }
+            bitmap2.Palette = palette2;
+            BitmapData bmpData2 = bitmap2.LockBits(new Rectangle(0, 0, bitmap2.Width, bitmap2.Height), ImageLockMode.ReadWrite, bitmap2.PixelFormat);
+
+            System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+            sw.Start();
+
+            int ret = IM_GetRoughSkinRegion(new IntPtr(MainCanvas.ImageData), bmpData2.Scan0, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, bmpData2.Stride, 0);
+
+            sw.Stop();
+            TimeUse.Text = "计算用时" + sw.ElapsedMilliseconds.ToString() + "ms.";
+
+            bitmap2.UnlockBits(bmpData2);
+            // Skin detection needs colour: on a gray image the call fails and the canvas stays.
+            if (ret == 0)
+            {
+                MainCanvas.Image = bitmap2;
+            }
+            bitmap2.Dispose();
+        }
+
+        #endregion
     }
 }

@@ -492,10 +492,10 @@ namespace Demo
                             else if (Text.Equals("移除异常值"))
                             {
                                 // The combo index 0..2 follows the order the items were added in
-                                // Load. The Opt1 radio sends 0 and Opt2 sends 1 for MedianBased.
+                                // Load. The Opt1 radio (中间值) sends 1 and Opt2 (平均值) sends 0 for MedianBased.
                                 // The checkbox, labelled as the fast version for this caption,
                                 // sends FastMode 1.
-                                IM_RemoveOutliers_PureC(Clone, canvas.ImageData, canvas.Image.Width, canvas.Image.Height, canvas.Stride, Radius.Value, SubSample.Value, Cmb1.SelectedIndex, Opt1.Checked ? 0 : 1, ChkImproved.Checked ? 1 : 0);
+                                IM_RemoveOutliers_PureC(Clone, canvas.ImageData, canvas.Image.Width, canvas.Image.Height, canvas.Stride, Radius.Value, SubSample.Value, Cmb1.SelectedIndex, Opt1.Checked ? 1 : 0, ChkImproved.Checked ? 1 : 0);
                             }
                             else if (Text.Equals("图像熵"))
                             {
@@ -565,7 +565,7 @@ namespace Demo
                             }
                             else if (Text.Equals("移除异常值"))
                             {
-                                IM_RemoveOutliers_AVX(Clone, canvas.ImageData, canvas.Image.Width, canvas.Image.Height, canvas.Stride, Radius.Value, SubSample.Value, Cmb1.SelectedIndex, Opt1.Checked ? 0 : 1, ChkImproved.Checked ? 1 : 0);
+                                IM_RemoveOutliers_AVX(Clone, canvas.ImageData, canvas.Image.Width, canvas.Image.Height, canvas.Stride, Radius.Value, SubSample.Value, Cmb1.SelectedIndex, Opt1.Checked ? 1 : 0, ChkImproved.Checked ? 1 : 0);
                             }
                             else if (Text.Equals("小波去噪"))
                             {
@@ -640,7 +640,7 @@ namespace Demo
                             }
                             else if (Text.Equals("移除异常值"))
                             {
-                                IM_RemoveOutliers_SSE(Clone, canvas.ImageData, canvas.Image.Width, canvas.Image.Height, canvas.Stride, Radius.Value, SubSample.Value, Cmb1.SelectedIndex, Opt1.Checked ? 0 : 1, ChkImproved.Checked ? 1 : 0);
+                                IM_RemoveOutliers_SSE(Clone, canvas.ImageData, canvas.Image.Width, canvas.Image.Height, canvas.Stride, Radius.Value, SubSample.Value, Cmb1.SelectedIndex, Opt1.Checked ? 1 : 0, ChkImproved.Checked ? 1 : 0);
                             }
                             else if (Text.Equals("亮度对比度"))
                             {
@@ -676,7 +676,7 @@ namespace Demo
                                 // The skin mask is read from Skin.BMP in the current working
                                 // directory on every iteration, so a speed test also times file
                                 // loading. If the file is missing, Image.FromFile throws.
-                                System.Drawing.Bitmap Mask = (System.Drawing.Bitmap)Image.FromFile(Environment.CurrentDirectory + "\\Skin.BMP");
+                                System.Drawing.Bitmap Mask = (System.Drawing.Bitmap)Image.FromFile(System.IO.Path.Combine(Environment.CurrentDirectory, "Skin.BMP"));
                                 // The mask is locked as 8 bits per pixel, so its own row stride
                                 // (bmData.Stride) is passed as StrideM, separately from the image
                                 // stride.

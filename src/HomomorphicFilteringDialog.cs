@@ -125,6 +125,7 @@ namespace Demo
             {
                 // For homomorphic filtering, Sigma ranges up to three times the image width and
                 // starts at the width.
+                Sigma.Minimum = Math.Min( Sigma.Minimum, canvas.Image.Width );
                 Sigma.Maximum = 3 * canvas.Image.Width;
                 Sigma.Value = canvas.Image.Width;
                 lblsigma.Text = canvas.Image.Width.ToString( );

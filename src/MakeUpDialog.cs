@@ -68,6 +68,8 @@ namespace Demo
 		/// </summary>
 		[DllImport("ImageMaster.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true)]
 		unsafe static extern int IM_PureBackGround(byte* Src,byte* Dest,int Width,int Height,int Stride,int BlockSize=8,int Depth=10,int Contrast=0,int Colorize=0,int Standand=0,int Fast=0);
+		[DllImport("ImageMaster.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true)]
+		unsafe static extern int IM_ShadingCorrection(byte* Src,byte* Dest,int Width,int Height,int Stride,int SampleAmount,int DetailLevel,int Sigma,bool ReduceNoise);
 
 		/// <summary>
 		/// The counter and frequency are used together to time the filter loop in milliseconds.
@@ -618,6 +620,8 @@ namespace Demo
 								int _LightI		=	TextureLevel.Value;
 								IM_AdjustHSL((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_HueI,_SatI,_LightI);
 							}
+							else if(this.Text.Equals("浓淡补正"))
+								IM_ShadingCorrection((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,DenoiseLevel.Value,WhitenLevel.Value,TextureLevel.Value,ChkTexture.Checked);
 							else if(this.Text.Equals("马赛克"))
 							{
 								int _Angle			=	DenoiseLevel.Value;
