@@ -2380,7 +2380,7 @@ namespace Demo
                 }
 
                 ChkImproved.Visible = true;
-                Optimization.Enabled = true;
+                Optimization.Enabled = Text.Equals("最大值") || Text.Equals("最小值");
             }
             else if (Text.Equals("清除边界"))
             {

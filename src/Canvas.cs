@@ -21,11 +21,6 @@ namespace Demo
 
         private double _Zoom = 1;
 
-        public Canvas()
-        {
-            this.DoubleBuffered = true;
-        }
-
         /// <summary>
         /// 图像文件的路径。
         /// </summary>

@@ -192,6 +192,18 @@ namespace Demo.Tests
             Assert.Equal(Sse, Out);
         }
 
+        [Theory]
+        // The implementation choice is offered only where the caption has all three branches
+        // (black-hat has only the SSE one: PureC or AVX would leave a stale result).
+        [InlineData("黑帽变换", false)]
+        [InlineData("闭操作", true)]
+        public void ImplementationChoiceOnlyWhereItRuns(string Caption, bool Offered)
+        {
+            bool Enabled = false;
+            Run(Caption, "pit", 1, Dialog => Enabled = Get<GroupBox>(Dialog, "Optimization").Enabled);
+            Assert.Equal(Offered, Enabled);
+        }
+
         [Fact]
         public void CancelRestoresTheOriginal()
         {

@@ -162,7 +162,7 @@ namespace Demo.Tests
                     int Colours = Enumerable.Range(0, W * H).Select(P => string.Join(",", Out.Skip(P * Channel).Take(Channel))).Distinct().Count();
                     Assert.InRange(Colours, 2, 5);
                     break;
-                case "along the flow": Assert.True(Roughness(Out, 1, 0) < 0.5 * Roughness(Out, 0, 1)); break;
+                case "along the flow": Assert.True(!Out.SequenceEqual(In) && Roughness(Out, 1, 0) < 0.5 * Roughness(Out, 0, 1)); break;
                 default:   // "centre": the disk's centre is the most symmetric point
                     int Top = Array.IndexOf(Out, Out.Max());
                     Assert.True(Math.Abs(Top % W - 16) <= 1 && Math.Abs(Top / W - 12) <= 1, Top % W + ", " + Top / W);
@@ -195,6 +195,47 @@ namespace Demo.Tests
             });
             Assert.NotEqual(In, Out);
             Assert.Equal(Sse, Out);
+        }
+
+        [Theory]
+        // Each menu item opens the dialog with the caption its filter branch expects, and the filter runs.
+        [InlineData("MenuGaussBlur_Click", "高斯模糊")]
+        [InlineData("MenuHighPass_Click", "高反差保留")]
+        [InlineData("MenuHighPassSharpen_Click", "高反差保留锐化")]
+        [InlineData("HistogramEqualization_Click", "直方图均衡")]
+        [InlineData("MenuImageExtraction_Click", "图像抽取")]
+        [InlineData("MenuStdFilter_Click", "局部方差")]
+        [InlineData("MenuKuwaharaFilter_Click", "Kuwahara滤波")]
+        [InlineData("MenuLightCompensation_Click", "光照补偿")]
+        [InlineData("MenuLinearBlur_Click", "线性模糊")]
+        [InlineData("MenuMaskDodging_Click", "MASK匀光")]
+        [InlineData("MenuMaxFilter_Click", "最大值")]
+        [InlineData("MenuMinFilter_Click", "最小值")]
+        [InlineData("toolStripMenuItem2_Click", "MLAA抗锯齿")]
+        [InlineData("MenuMultiScaleSharpen_Click", "多尺度锐化")]
+        [InlineData("MenuOilPainting_Click", "油画")]
+        [InlineData("MenuOpen_Click", "开操作")]
+        [InlineData("MenuTopHat_Click", "顶帽变换")]
+        [InlineData("MenuRadiusSharpen_Click", "RadiusSharpen")]
+        [InlineData("MenuRemoveBackGround_Click", "移除背景")]
+        [InlineData("MenuHCM_Click", "HCM分割")]
+        [InlineData("MenuVectorField_Click", "矢量场")]
+        [InlineData("MenuSymmetry_Click", "对称性")]
+        [InlineData("tonemapGuidedFilterToolStripMenuItem_Click", "基于导向滤波的色调映射")]
+        [InlineData("MenuTraceContour_Click", "等高线")]
+        [InlineData("MenuVibrance_Click", "自然饱和度")]
+        [InlineData("MenuWeightedMedianBlur_Click", "加权中值模糊")]
+        public void MenuItemRunsItsFilter(string Handler, string Caption)
+        {
+            UI(() =>
+            {
+                FrmMain Main = MakeMain(MakeImage(32, 24, 3, Picture("noisy")));
+                byte[] In = Pixels(CanvasOf(Main));
+                Form Dialog = Modal(() => Click(Main, Handler), null);
+                Assert.Equal(Caption, Dialog.Text);
+                Assert.StartsWith("平均计算用时", Get<ToolStripStatusLabel>(Main, "TimeUse").Text);
+                Assert.NotEqual(In, Pixels(CanvasOf(Main)));
+            });
         }
     }
 }

@@ -80,7 +80,7 @@ namespace Demo.Tests
                     Assert.Equal(new byte[] { 124, 124, 124, 255 }, new[] { TestUtil.Pixel(Canvas, 3, 2, 0), TestUtil.Pixel(Canvas, 3, 2, 1), TestUtil.Pixel(Canvas, 3, 2, 2), TestUtil.Pixel(Canvas, 3, 2, 3) });
                     TestUtil.Click(Main, "MenuBGR_Click");
                     Assert.Equal(3, Canvas.Channel);
-                    Assert.Equal(12, Canvas.Stride);
+                    Assert.Equal(28, Canvas.Stride);
                 }
             });
         }

@@ -104,14 +104,6 @@ namespace Demo.Tests
             return Get<Canvas>(Main, "MainCanvas");
         }
 
-        /// <summary>A status label inside a status strip, as the dialogs expect.</summary>
-        public static ToolStripStatusLabel Label()
-        {
-            ToolStripStatusLabel Result = new ToolStripStatusLabel();
-            new StatusStrip().Items.Add(Result);
-            return Result;
-        }
-
         /// <summary>Calls a (private) instance method by name.</summary>
         public static object Call(object Target, string Method, params object[] Args)
         {
@@ -152,6 +144,8 @@ namespace Demo.Tests
             {
                 Form Dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(F => !Before.Contains(F) && F.Visible);
                 if (Dialog == null) return;
+                // A Load that pumps messages (Application.DoEvents) runs this tick inside it: wait until it has finished.
+                if (new System.Diagnostics.StackTrace().GetFrames().Any(F => F.GetMethod()?.Name == "OnLoadInternal")) return;
                 Poll.Stop();
                 Seen = Dialog;
                 try { WhileOpen?.Invoke(Dialog); }

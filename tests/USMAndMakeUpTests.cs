@@ -76,7 +76,7 @@ namespace Demo.Tests
         public void EdgePreservingBlursSmoothNoiseButKeepTheStep(string Handler, string Settings, int Channel)
         {
             byte[] Out = Run(Handler, Channel, (X, Y, C) => (X < 16 ? 80 : 160) + Noise(X, Y), Settings);
-            double[] Left = Plane(Out, Channel, 1, 0, 12), Right = Plane(Out, Channel, 1, 20, 32);
+            double[] Left = Plane(Out, Channel, 0, 0, 12), Right = Plane(Out, Channel, 0, 20, 32);
             Assert.True(Std(Left) < 0.6 * 10.6, $"std {Std(Left):F1}");
             Assert.True(Right.Average() - Left.Average() > 60);
         }

@@ -252,14 +252,9 @@ void DericheRows(cv::Mat &F, double Alpha, bool Derivative)
 {
     double E = std::exp(-Alpha), E2 = std::exp(-2 * Alpha);
     double K = (1 - E) * (1 - E) / (1 + 2 * Alpha * E - E2);
-    double A1, A2, A3, A4, C;
-    if (Derivative)
-    {
-        // Deriche's derivative (up to its gain, which is set below from a ramp's response).
-        A1 = 0, A2 = 1, A3 = -1, A4 = 0, C = 1;
-    }
-    else
-        A1 = K, A2 = K * E * (Alpha - 1), A3 = K * E * (Alpha + 1), A4 = -K * E2, C = 1;
+    // The derivative is Deriche's up to its gain, which is set below from a ramp's response.
+    double A1 = Derivative ? 0 : K, A2 = Derivative ? 1 : K * E * (Alpha - 1);
+    double A3 = Derivative ? -1 : K * E * (Alpha + 1), A4 = Derivative ? 0 : -K * E2;
     double B1 = 2 * E, B2 = -E2;
     int N = F.cols;
     std::vector<double> Y1(N), Y2(N), X(N);
@@ -278,7 +273,7 @@ void DericheRows(cv::Mat &F, double Alpha, bool Derivative)
             double Yp2 = I < N - 2 ? Y2[I + 2] : (A3 + A4) * X[N - 1] / (1 - B1 - B2);
             Y2[I] = A3 * Xp1 + A4 * Xp2 + B1 * Yp1 + B2 * Yp2;
         }
-        for (int I = 0; I < N; I++) Out[I] = C * (Y1[I] + Y2[I]);
+        for (int I = 0; I < N; I++) Out[I] = Y1[I] + Y2[I];
     };
     double Gain = 1;
     if (Derivative)
