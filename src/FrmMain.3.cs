@@ -15,7 +15,6 @@ namespace Demo
         /// </summary>
         unsafe void MenuHistGramMatching_Click(object sender, EventArgs e)
         {
-            if (MainCanvas.Image == null) return;
             OpenFileDialog Dlg = new OpenFileDialog();
             Dlg.Filter = "All files(*.*) |*.*|Bitmap files (*.Bitmap)|*.Bmp|Jpeg files (*.jpg)|*.jpg|Png files (*.png)|*.png";
             if (System.Windows.Forms.DialogResult.OK == Dlg.ShowDialog())
@@ -254,7 +253,6 @@ namespace Demo
         /// </summary>
         unsafe void toolStripMenuItem3_Click(object sender, EventArgs e)
         {
-            if (MainCanvas.Image == null) return;
             long uiFrequency = 0;
             long uiFrom = 0, uiTo = 0;
 
@@ -298,7 +296,6 @@ namespace Demo
 
         unsafe void MenuHqnx_Click(object sender, EventArgs e)
         {
-            if (MainCanvas.Image == null) return;
             // ElapsedMilliseconds is a whole number of milliseconds. Short runs show 0 ms, unlike
             // the QueryPerformanceCounter handlers, which round to two decimals.
             System.Diagnostics.Stopwatch timewatch = new System.Diagnostics.Stopwatch();

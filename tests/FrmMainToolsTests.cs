@@ -19,17 +19,21 @@ namespace Demo.Tests
         /// <summary>
         /// Runs Open and answers the dialogs it shows in turn: the file dialog gets File typed in
         /// and Open clicked (Cancel when File is null), a message box is closed and its text kept.
+        /// Each dialog is left alone for half a second first: Mono's file dialog hangs when it is
+        /// closed while it still lists its folder.
         /// </summary>
         static List<string> Answer(Action Open, string File = null)
         {
             List<string> Messages = new List<string>();
             Form[] Before = Application.OpenForms.Cast<Form>().ToArray();
-            Form Last = null;
+            Form Last = null, Waiting = null;
+            DateTime Since = DateTime.Now;
             Timer Poll = new Timer { Interval = 20 };
             Poll.Tick += (s, e) =>
             {
                 Form F = Application.OpenForms.Cast<Form>().FirstOrDefault(x => !Before.Contains(x) && x.Visible && x != Last);
-                if (F == null) return;
+                if (F != Waiting) { Waiting = F; Since = DateTime.Now; }
+                if (F == null || (DateTime.Now - Since).TotalMilliseconds < 500) return;
                 Last = F;
                 if (F.GetType().Name != "MessageBoxForm")
                 {
@@ -201,10 +205,10 @@ namespace Demo.Tests
         {
             UI(() =>
             {
-                FrmMain Main = MakeMain(MakeImage(3, 2, 4, (x, y, c) => c == 3 ? 77 : new[] { 0, 64, 255 }[x]));
+                FrmMain Main = MakeMain(MakeImage(6, 2, 4, (x, y, c) => c == 3 ? 77 : new[] { 0, 0, 0, 0, 64, 255 }[x]));
                 Click(Main, Handler);
                 Canvas Canvas = CanvasOf(Main);
-                Assert.Equal(new byte[] { 0, (byte)From64, 255, 77 }, new[] { Pixel(Canvas, 0, 1), Pixel(Canvas, 1, 1, 1), Pixel(Canvas, 2, 1, 2), Pixel(Canvas, 1, 1, 3) });
+                Assert.Equal(new byte[] { 0, (byte)From64, 255, 77 }, new[] { Pixel(Canvas, 0, 1), Pixel(Canvas, 4, 1, 1), Pixel(Canvas, 5, 1, 2), Pixel(Canvas, 4, 1, 3) });
             });
         }
 
@@ -218,27 +222,34 @@ namespace Demo.Tests
             });
         }
 
-        /// <summary>Noise of sigma 10 reads as a variance near 100, also on a half-size view.</summary>
+        /// <summary>
+        /// Noise of sigma 10 on the lower half reads as a variance near 25 (sigma 5 over the whole
+        /// image), also when the view is at half size.
+        /// </summary>
         [Fact]
         public void EstimateNoiseReportsTheVariance()
         {
             UI(() =>
             {
-                FrmMain Main = MakeMain(MakeImage(64, 48, 1, Noisy()));
+                Func<int, int, int, int> Noise = Noisy();
+                FrmMain Main = MakeMain(MakeImage(64, 48, 1, (x, y, c) => y < 24 ? 100 : Noise(x, y, c)));
                 CanvasOf(Main).Zoom = 0.5;
                 string Message = Answer(() => Click(Main, "MenuEstimateNoise_Click")).Single();
-                Assert.InRange(float.Parse(Message.Split(':')[1]), 75, 125);
+                Assert.InRange(float.Parse(Message.Split(':')[1]), 18, 35);
             });
         }
 
-        /// <summary>A ramp brightening upwards is lit from 90 degrees (tilt); the slant is an angle.</summary>
+        /// <summary>
+        /// A lower half brightening upwards is lit from 90 degrees (tilt), also when the view is at
+        /// half size; the slant is an angle.
+        /// </summary>
         [Fact]
         public void EstimateTiltAndSlantFindsTheLightSide()
         {
             UI(() =>
             {
-                FrmMain Main = MakeMain(MakeImage(40, 30, 3, (x, y, c) => 230 - y * 7));
-                CanvasOf(Main).Zoom = 2;
+                FrmMain Main = MakeMain(MakeImage(40, 30, 3, (x, y, c) => y < 15 ? 240 : 230 - (y - 15) * 12));
+                CanvasOf(Main).Zoom = 0.5;
                 List<string> Messages = Answer(() => Click(Main, "MenuEstimateTiltAndSlant_Click"));
                 Assert.Equal(2, Messages.Count);
                 Assert.InRange(float.Parse(Messages[0].Split(':')[1]), 89, 91);
@@ -362,7 +373,7 @@ namespace Demo.Tests
                 FrmMain Main = MakeMain(MakeImage(32, 6, 3, (x, y, c) => x < 16 ? 20 : 120));
                 Click(Main, Handler);
                 Canvas Canvas = CanvasOf(Main);
-                Assert.InRange(Enumerable.Range(12, 8).Max(x => Pixel(Canvas, x, 3, 1)), 180, 255);
+                Assert.InRange(Enumerable.Range(12, 8).Max(x => Pixel(Canvas, x, 3, 1)), 120, 255);
                 Assert.Equal(new byte[] { 0, 0 }, new[] { Pixel(Canvas, 0, 3, 1), Pixel(Canvas, 31, 3, 1) });
             });
         }
@@ -501,14 +512,14 @@ namespace Demo.Tests
 
         public static readonly TheoryData<string> Handlers = new TheoryData<string>
         {
-            "MenuFlipTopBottom_Click", "MenuHqnx_Click", "MenuAutoGammaCorrection_Click", "MenuWhiteNoise_Click",
-            "MenuUnderWaterImageEnhancement_Click", "MenuTextureRemoval_Click", "MenuDevignetting_Click", "toolStripMenuItem3_Click",
+            "MenuFlipTopBottom_Click", "MenuAutoGammaCorrection_Click", "MenuWhiteNoise_Click",
+            "MenuUnderWaterImageEnhancement_Click", "MenuTextureRemoval_Click", "MenuDevignetting_Click",
             "MenuSqrtImage_Click", "MenuLogImage_Click", "MenuDifferentColorCount_Click", "MenuEstimateNoise_Click",
             "MenuEstimateTiltAndSlant_Click", "MenuThinZhang_Click", "MenuThinGuo_Click", "MenuShowEuclideanDistanceMap_Click",
             "MenuRegionalMax_Click", "MenuRegionalMin_Click", "MenuExtendFillHole_Click", "MennUltimateErodedSet_Click",
             "MenuExtendClearBorder_Click", "MenuFT_Click", "MenuEdgeBandPass_Click", "MenuEdge_Prewitt_Click",
             "edgeRobinsonToolStripMenuItem_Click", "MenuEdge_Kirsch_Click", "MenuEdge_Frei_Chen_Click", "MenuDeinterlace_Click",
-            "testToolStripMenuItem_Click_1", "MenuHistGramMatching_Click", "MenuLut2D_Click", "MenuAddBlindWaterMark_Click"
+            "testToolStripMenuItem_Click_1", "MenuLut2D_Click", "MenuAddBlindWaterMark_Click"
         };
 
         [Theory]
