@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using static Demo.Tests.TestUtil;
@@ -19,8 +21,8 @@ namespace Demo.Tests
         /// <summary>
         /// Runs Open and answers the dialogs it shows in turn: the file dialog gets File typed in
         /// and Open clicked (Cancel when File is null), a message box is closed and its text kept.
-        /// Each dialog is left alone for half a second first: Mono's file dialog hangs when it is
-        /// closed while it still lists its folder.
+        /// Each dialog is left alone for half a second first, and the file dialog until its folder is
+        /// listed and its thumbnails are stopped (see ThumbnailsStopped).
         /// </summary>
         static List<string> Answer(Action Open, string File = null)
         {
@@ -28,22 +30,25 @@ namespace Demo.Tests
             Form[] Before = Application.OpenForms.Cast<Form>().ToArray();
             Form Last = null, Waiting = null;
             DateTime Since = DateTime.Now;
+            Task Stopping = null;
             Timer Poll = new Timer { Interval = 20 };
             Poll.Tick += (s, e) =>
             {
                 Form F = Application.OpenForms.Cast<Form>().FirstOrDefault(x => !Before.Contains(x) && x.Visible && x != Last);
                 if (F != Waiting) { Waiting = F; Since = DateTime.Now; }
                 if (F == null || (DateTime.Now - Since).TotalMilliseconds < 500) return;
-                Last = F;
                 if (F.GetType().Name != "MessageBoxForm")
                 {
                     Control[] All = Flatten(F).ToArray();
+                    if (!ThumbnailsStopped(All.First(c => c.GetType().Name == "MWFFileView"), ref Stopping)) return;
+                    Last = F;
                     if (File != null) All.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = File;
                     Button Press = All.OfType<Button>().First(b => b.Text == (File != null ? "Open" : "Cancel"));
                     F.BeginInvoke((Action)Press.PerformClick);
                 }
                 else
                 {
+                    Last = F;
                     Messages.Add(Get<string>(F, "msgbox_text"));
                     F.BeginInvoke((Action)(() => F.DialogResult = DialogResult.OK));
                 }
@@ -52,6 +57,27 @@ namespace Demo.Tests
             try { Open(); }
             finally { Poll.Stop(); Poll.Dispose(); }
             return Messages;
+        }
+
+        /// <summary>
+        /// Mono's file dialog makes thumbnails of its folder's images on a thread that holds a lock
+        /// while it waits for the dialog's thread, and closing the dialog waits for that lock: closed
+        /// then, it never closes. So the folder's listing is awaited and the thumbnails are stopped
+        /// from another thread; true once they are.
+        /// </summary>
+        static bool ThumbnailsStopped(Control View, ref Task Stopping)
+        {
+            BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+            object Folder = View.GetType().GetField("vfs", Private).GetValue(View);
+            System.Threading.Thread Lister = (System.Threading.Thread)Folder.GetType().GetField("worker", Private).GetValue(Folder);
+            object Creator = View.GetType().GetField("thumbCreator", Private).GetValue(View);
+            if ((Lister != null && Lister.IsAlive) || Creator == null) return false;
+            if (Stopping == null || Stopping.AsyncState != Creator)
+            {
+                Stopping = Task.Factory.StartNew(C => C.GetType().GetMethod("Stop", Private | BindingFlags.Public).Invoke(C, null), Creator);
+                return false;
+            }
+            return Stopping.IsCompleted;
         }
 
         static IEnumerable<Control> Flatten(Control C)
