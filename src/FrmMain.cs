@@ -24,6 +24,10 @@ namespace Demo
         public FrmMain()
         {
             InitializeComponent();
+            // Under Mono a resize of the canvas and its move right after it reach the window system
+            // as two changes of which only the first is reported back, which puts the canvas back
+            // where it sat; laying it out again whenever it moves makes LayoutCanvas's place stick.
+            MainCanvas.Move += MainCanvas_Resize;
         }
 
         #region 文件和视图

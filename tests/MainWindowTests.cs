@@ -103,5 +103,48 @@ namespace Demo.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// In the shown window the canvas sits centred while it is smaller than the panel, and at
+        /// minus the scroll offsets (with the scroll bar shown) while it is wider.
+        /// </summary>
+        [Fact]
+        public void LoadAndZoomPlaceTheCanvasInTheShownWindow()
+        {
+            TestUtil.UI(() =>
+            {
+                string File = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bmp");
+                try
+                {
+                    TestUtil.MakeImage(320, 240, 3, Pattern).Save(File, System.Drawing.Imaging.ImageFormat.Bmp);
+                    using (FrmMain Main = TestUtil.MakeMain())
+                    {
+                        Main.Show();
+                        Application.DoEvents();
+                        Canvas Canvas = TestUtil.CanvasOf(Main);
+                        Control Area = TestUtil.Get<ToolStripContainer>(Main, "Container").ContentPanel;
+                        HScrollBar ScrollH = TestUtil.Get<HScrollBar>(Main, "ScrollH");
+                        TestUtil.Call(Main, "OpenImage", File);
+                        Application.DoEvents();
+                        Assert.Equal(new System.Drawing.Point((Area.ClientSize.Width - 320) / 2, (Area.ClientSize.Height - 240) / 2), Canvas.Location);
+
+                        int Wide = Area.ClientSize.Width / 320 + 1;
+                        TestUtil.Call(Main, "SetZoom", (double)Wide);
+                        Application.DoEvents();
+                        Assert.True(ScrollH.Visible);
+                        Assert.Equal(-ScrollH.Value, Canvas.Left);
+
+                        TestUtil.Click(Main, "MenuZoom50_Click");
+                        Application.DoEvents();
+                        Assert.False(ScrollH.Visible);
+                        Assert.Equal(new System.Drawing.Point((Area.ClientSize.Width - 160) / 2, (Area.ClientSize.Height - 120) / 2), Canvas.Location);
+                    }
+                }
+                finally
+                {
+                    System.IO.File.Delete(File);
+                }
+            });
+        }
     }
 }
