@@ -206,6 +206,24 @@ namespace Demo.Tests
             });
         }
 
+        /// <summary>The colour overlay paints the square, not the drop shadow that lies outside it.</summary>
+        [Fact]
+        public void ColourOverlayLeavesTheDropShadow()
+        {
+            Canvas Result = Style("Chk_YSDJ", Dialog =>
+            {
+                Get<CheckBox>(Dialog, "Chk_TY").Checked = true;
+                Get<PictureBox>(Dialog, "PicColor_YS").BackColor = Color.Red;
+                Set(Dialog, "Opacity_YS", 100);
+            });
+            UI(() =>
+            {
+                Assert.Equal(new byte[] { 0, 0, 255, 255 }, Enumerable.Range(0, 4).Select(C => Pixel(Result, 20, 20, C)));
+                Assert.True(Pixel(Result, 5, 20, 3) > 50);
+                Assert.Equal(new byte[] { 0, 0, 0 }, Enumerable.Range(0, 3).Select(C => Pixel(Result, 5, 20, C)));
+            });
+        }
+
         [Fact]
         public void GlossIsSymmetricAboutTheSquaresCentre()
         {

@@ -338,8 +338,10 @@ enum Placement { Inside, Over, Under };
 // each pixel gets, Colour (CV_32FC3, B G R in 0..1) or the fixed colour Fixed gives its colour.
 // The blend mode acts on the layer's colour as backdrop (W3C compositing: over a transparent
 // backdrop the effect keeps its own colour); Dissolve (1) turns the weight into a random
-// all-or-nothing choice per pixel.
-void Composite(const unsigned char *Src, unsigned char *Dest, int Width, int Height, int Stride, int Mode,
+// all-or-nothing choice per pixel. An Inside effect covers only the layer's own shape (Alpha, the
+// layer's alpha, Width bytes a row), in its share of what the pixel now shows, so that what an
+// earlier effect put under the layer (a drop shadow) stays as it was.
+void Composite(const unsigned char *Src, unsigned char *Dest, const unsigned char *Alpha, int Width, int Height, int Stride, int Mode,
                const cv::Mat &Weight, const cv::Mat &Colour, const float *Fixed, Placement Where, unsigned Salt)
 {
     for (int Y = 0; Y < Height; Y++)
@@ -353,7 +355,8 @@ void Composite(const unsigned char *Src, unsigned char *Dest, int Width, int Hei
             float K = std::min(1.0f, std::max(0.0f, W[X]));
             if (Mode == 1) K = Hash01(X, Y, Salt) < K ? 1.0f : 0.0f;
             float Ab = S[3] / 255.0f;
-            if (K <= 0 || (Where == Inside && S[3] == 0))
+            if (Where == Inside) K = S[3] == 0 ? 0 : std::min(1.0f, K * Alpha[(size_t)Y * Width + X] / S[3]);
+            if (K <= 0)
             {
                 if (D != S) memcpy(D, S, 4);
                 continue;
@@ -733,7 +736,7 @@ IM_EXPORT int IM_Stroke(unsigned char *Src, unsigned char *Dest, unsigned char *
     Soften(M, Soften_);
     Finish(M, Contour, Noise, Opacity, 11);
     float Colour[3] = {Color_B / 255.0f, Color_G / 255.0f, Color_R / 255.0f};
-    Composite(Src, Dest, Width, Height, Stride, BlendOp, M, cv::Mat(), Colour, Over, 1);
+    Composite(Src, Dest, Alpha, Width, Height, Stride, BlendOp, M, cv::Mat(), Colour, Over, 1);
     return IM_STATUS_OK;
 }
 
@@ -751,7 +754,7 @@ IM_EXPORT int IM_DropShadow(unsigned char *Src, unsigned char *Dest, unsigned ch
     M = M(cv::Rect(Margin, Margin, Width, Height)).clone();
     Finish(M, Contour, Noise, Opacity, 21);
     float Colour[3] = {Color_B / 255.0f, Color_G / 255.0f, Color_R / 255.0f};
-    Composite(Src, Dest, Width, Height, Stride, BlendOp, M, cv::Mat(), Colour, Under, 2);
+    Composite(Src, Dest, Alpha, Width, Height, Stride, BlendOp, M, cv::Mat(), Colour, Under, 2);
     return IM_STATUS_OK;
 }
 
@@ -770,7 +773,7 @@ IM_EXPORT int IM_InnerShadow(unsigned char *Src, unsigned char *Dest, unsigned c
     M = M(cv::Rect(Margin, Margin, Width, Height)).clone();
     Finish(M, Contour, Noise, Opacity, 31);
     float Colour[3] = {Color_B / 255.0f, Color_G / 255.0f, Color_R / 255.0f};
-    Composite(Src, Dest, Width, Height, Stride, BlendOp, M, cv::Mat(), Colour, Inside, 3);
+    Composite(Src, Dest, Alpha, Width, Height, Stride, BlendOp, M, cv::Mat(), Colour, Inside, 3);
     return IM_STATUS_OK;
 }
 
@@ -791,7 +794,7 @@ IM_EXPORT int IM_Gloss(unsigned char *Src, unsigned char *Dest, unsigned char *A
     if (Invert) M = 1.0 - M;
     M *= std::min(100, std::max(0, Opacity)) / 100.0;
     float Colour[3] = {Color_B / 255.0f, Color_G / 255.0f, Color_R / 255.0f};
-    Composite(Src, Dest, Width, Height, Stride, BlendOp, M, cv::Mat(), Colour, Inside, 4);
+    Composite(Src, Dest, Alpha, Width, Height, Stride, BlendOp, M, cv::Mat(), Colour, Inside, 4);
     return IM_STATUS_OK;
 }
 
@@ -802,7 +805,7 @@ IM_EXPORT int IM_FillWithColor(unsigned char *Src, unsigned char *Dest, unsigned
     if (BadStyleArgs(Src, Dest, Alpha, Width, Height, Stride)) return IM_STATUS_InvalidParameter;
     cv::Mat M(Height, Width, CV_32F, cv::Scalar(std::min(100, std::max(0, Opacity)) / 100.0));
     float Colour[3] = {Color_B / 255.0f, Color_G / 255.0f, Color_R / 255.0f};
-    Composite(Src, Dest, Width, Height, Stride, BlendOp, M, cv::Mat(), Colour, Inside, 5);
+    Composite(Src, Dest, Alpha, Width, Height, Stride, BlendOp, M, cv::Mat(), Colour, Inside, 5);
     return IM_STATUS_OK;
 }
 
@@ -838,7 +841,7 @@ IM_EXPORT int IM_FillWithGradient(unsigned char *Src, unsigned char *Dest, unsig
                 for (int i = 0; i < 3; i++) C[i] += (Hash01(X, Y, 51 + i) - 0.5f) / 255;
             M.at<float>(Y, X) = A * Fraction;
         }
-    Composite(Src, Dest, Width, Height, Stride, BlendOp, M, Colour, nullptr, Inside, 6);
+    Composite(Src, Dest, Alpha, Width, Height, Stride, BlendOp, M, Colour, nullptr, Inside, 6);
     return IM_STATUS_OK;
 }
 
@@ -872,7 +875,7 @@ IM_EXPORT int IM_FillWithPattern(unsigned char *Src, unsigned char *Dest, unsign
             Out = cv::Vec3f(Values[0], Values[1], Values[2]);
             M.at<float>(Y, X) = Values[3] * Fraction;
         }
-    Composite(Src, Dest, Width, Height, Stride, BlendOp, M, Colour, nullptr, Inside, 7);
+    Composite(Src, Dest, Alpha, Width, Height, Stride, BlendOp, M, Colour, nullptr, Inside, 7);
     return IM_STATUS_OK;
 }
 
@@ -905,7 +908,7 @@ IM_EXPORT int IM_BevelAndEmboss(unsigned char *Src, unsigned char *Dest, unsigne
             Dark.at<float>(Y, X) = (float)std::min(1.0, Down) * std::min(100, std::max(0, Opacity_Shadow)) / 100.0f;
         }
     float High[3] = {HightLightB / 255.0f, HightLightG / 255.0f, HightLightR / 255.0f}, Low[3] = {ShadowB / 255.0f, ShadowG / 255.0f, ShadowR / 255.0f};
-    Composite(Src, Dest, Width, Height, Stride, BM_HighLight, Light, cv::Mat(), High, Inside, 8);
-    Composite(Dest, Dest, Width, Height, Stride, BM_Shadow, Dark, cv::Mat(), Low, Inside, 9);
+    Composite(Src, Dest, Alpha, Width, Height, Stride, BM_HighLight, Light, cv::Mat(), High, Inside, 8);
+    Composite(Dest, Dest, Alpha, Width, Height, Stride, BM_Shadow, Dark, cv::Mat(), Low, Inside, 9);
     return IM_STATUS_OK;
 }
