@@ -85,6 +85,35 @@ namespace Demo.Tests
             });
         }
 
+        /// <summary>
+        /// A black, a white and a pure red pixel among muted colours (saturation 0.2 to 0.5 from
+        /// left to right) don't stop the stretch: the muted colours' upper range gets more saturated.
+        /// </summary>
+        [Fact]
+        public void AutoEnhanceColorsSaturatesMutedPhotos()
+        {
+            Func<int, int, int, int> Photo = (x, y, c) =>
+            {
+                if (y == 0 && x < 3) return new[] { new[] { 0, 0, 0 }, new[] { 255, 255, 255 }, new[] { 0, 0, 255 } }[x][c];
+                int Blue = (int)(200 * (0.8 - 0.3 * x / 31.0));
+                return new[] { Blue, (Blue + 200) / 2, 200 }[c];
+            };
+            Func<Canvas, int, int, double> Saturation = (Canvas, x, y) =>
+            {
+                byte[] P = { Pixel(Canvas, x, y, 0), Pixel(Canvas, x, y, 1), Pixel(Canvas, x, y, 2) };
+                return (P.Max() - P.Min()) / (double)P.Max();
+            };
+            UI(() =>
+            {
+                FrmMain Main = MakeMain(MakeImage(32, 32, 3, Photo));
+                Canvas Canvas = CanvasOf(Main);
+                double Before = Saturation(Canvas, 20, 5);
+                Click(Main, "MenuAutoEnhanceColors_Click");
+                Assert.True(Saturation(Canvas, 20, 5) > Before + 0.15, $"{Before:F2} -> {Saturation(Canvas, 20, 5):F2}");
+                Assert.Equal(new byte[] { 0, 0, 255 }, new[] { Pixel(Canvas, 2, 0, 0), Pixel(Canvas, 2, 0, 1), Pixel(Canvas, 2, 0, 2) });
+            });
+        }
+
         /// <summary>The S curve darkens the shadows, brightens the highlights and keeps the ends.</summary>
         [Fact]
         public void CurveRaisesContrast()

@@ -132,9 +132,10 @@ IM_EXPORT int IM_BitBlt(IM_Bitmap *Dst, int DstX, int DstY, int DstW, int DstH, 
     return IM_STATUS_OK;
 }
 
-// 自动颜色增强: stretches the saturation (HSV sense) of the colour pixels so that the least
-// saturated pixel gets 0 and the most saturated gets full saturation, keeping every pixel's hue
-// and value (its largest channel). A gray image has no colour to stretch and is copied as is.
+// 自动颜色增强: stretches the saturation (HSV sense) of the colour pixels so that the image's low
+// end of saturations gets 0 and its high end full saturation, keeping every pixel's hue and value
+// (its largest channel). The ends leave out 0.5% of the pixels at each side, so that a few black,
+// white or pure pixels don't make the stretch the identity. A gray image is copied as is.
 IM_EXPORT int IM_AutoEnhanceColors(unsigned char *Src, unsigned char *Dest, int Width, int Height, int Stride)
 {
     if (IM_BadArgs(Src, Dest, Width, Height, Stride)) return IM_STATUS_InvalidParameter;
@@ -145,18 +146,21 @@ IM_EXPORT int IM_AutoEnhanceColors(unsigned char *Src, unsigned char *Dest, int 
             for (int Y = 0; Y < Height; Y++) memcpy(Dest + Y * Stride, Src + Y * Stride, Width);
         return IM_STATUS_OK;
     }
-    double MinS = 1, MaxS = 0;
+    std::vector<double> Sats;
     for (int Y = 0; Y < Height; Y++)
     {
         const unsigned char *P = Src + Y * Stride;
         for (int X = 0; X < Width; X++, P += Channel)
         {
             int Max = std::max({P[0], P[1], P[2]}), Min = std::min({P[0], P[1], P[2]});
-            double S = Max == 0 ? 0 : double(Max - Min) / Max;
-            MinS = std::min(MinS, S);
-            MaxS = std::max(MaxS, S);
+            Sats.push_back(Max == 0 ? 0 : double(Max - Min) / Max);
         }
     }
+    size_t Clip = Sats.size() / 200;
+    std::nth_element(Sats.begin(), Sats.begin() + Clip, Sats.end());
+    double MinS = Sats[Clip];
+    std::nth_element(Sats.begin(), Sats.end() - 1 - Clip, Sats.end());
+    double MaxS = Sats[Sats.size() - 1 - Clip];
     for (int Y = 0; Y < Height; Y++)
     {
         const unsigned char *P = Src + Y * Stride;
@@ -168,7 +172,7 @@ IM_EXPORT int IM_AutoEnhanceColors(unsigned char *Src, unsigned char *Dest, int 
             if (Max > Min && MaxS > MinS)
             {
                 double S = double(Max - Min) / Max;
-                Factor = (S - MinS) / (MaxS - MinS) / S;
+                Factor = std::min(1.0, std::max(0.0, (S - MinS) / (MaxS - MinS))) / S;
             }
             for (int C = 0; C < 3; C++) Q[C] = IM_ClampToByte(Max - (Max - P[C]) * Factor);
             if (Channel == 4) Q[3] = P[3];
