@@ -84,6 +84,7 @@ namespace Demo
         }
         private unsafe void btnCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
             CopyMemory(this.canvas.ImageData, Clone, (canvas.Image.Height * Stride));
             canvas.Refresh();
         }
@@ -102,7 +103,7 @@ namespace Demo
             {
                 Marshal.FreeHGlobal((IntPtr)Clone);
             }
-
+            Clone = null;
         }
 
         private void HazeRemovalBasedOnDarkChannelPriorDialog_Load(object sender, EventArgs e)

@@ -95,6 +95,7 @@ namespace Demo
         #region Dialog Event
         private unsafe void btnCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
             // Cancel writes the snapshot back over the canvas pixels and repaints, so the shown
             // image matches the state when the dialog opened.
             CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
@@ -113,6 +114,7 @@ namespace Demo
             // touch Clone after the form has closed.
             if ((IntPtr)Clone != IntPtr.Zero)
                 System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)Clone);
+            Clone = null;
         }
 
         private unsafe void GuidedFilterDialog_Load(object sender, EventArgs e)

@@ -2243,6 +2243,7 @@ namespace Demo
         /// </summary>
         private unsafe void btnCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
             CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
             canvas.Refresh();
         }
@@ -2262,6 +2263,7 @@ namespace Demo
             {
                 System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)Clone);
             }
+            Clone = null;
         }
 
         /// <summary>

@@ -89,6 +89,7 @@ namespace Demo
 
         private unsafe void btnCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
             CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
             canvas.Refresh();
         }

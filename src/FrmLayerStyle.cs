@@ -96,6 +96,7 @@ namespace Demo
         /// </summary>
         private unsafe void CmdCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
             CopyMemory((byte*)canvas.ImageData, Clone, canvas.Image.Height * Stride);
             canvas.Refresh();
         }
@@ -156,6 +157,7 @@ namespace Demo
             // Frees the snapshot whether or not the dialog was accepted.
             if (Clone != null)
                 System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)Clone);
+            Clone = null;
         }
 
         /// <summary>

@@ -146,6 +146,7 @@ namespace Demo
             {
                 Marshal.FreeHGlobal((IntPtr)this.Clone);
             }
+            Clone = null;
         }
 
         private void ThresholdUpDown_ValueChanged(object sender, EventArgs e)
@@ -238,6 +239,7 @@ namespace Demo
         /// </summary>
         private unsafe void btnCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
             CopyMemory(this.canvas.ImageData, this.Clone, canvas.Image.Height * this.Stride);
             this.canvas.Refresh();
         }

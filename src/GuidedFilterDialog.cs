@@ -781,6 +781,7 @@ namespace Demo
         /// </summary>
         private unsafe void btnCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
             CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
             canvas.Refresh();
         }
@@ -801,6 +802,7 @@ namespace Demo
             {
                 Marshal.FreeHGlobal((IntPtr)Clone);
             }
+            Clone = null;
         }
 
         /// <summary>

@@ -96,6 +96,7 @@ namespace Demo
 
         private unsafe void btnCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
             CopyMemory((void*)canvas.ImageData, (void*)Clone, canvas.Image.Height * Stride);
             canvas.Refresh();
         }
@@ -113,6 +114,7 @@ namespace Demo
             {
                 Marshal.FreeHGlobal((IntPtr)Clone);
             }
+            Clone = null;
         }
 
         private void BlockSize_Scroll(object sender, EventArgs e)

@@ -100,6 +100,7 @@ namespace Demo
 
         private unsafe void btnCancel_Click( object sender, EventArgs e )
         {
+            if ( Clone == null ) return;
             CopyMemory( canvas.ImageData, Clone, canvas.Image.Height * Stride );
             canvas.Refresh( );
         }
@@ -117,6 +118,7 @@ namespace Demo
             {
                 Marshal.FreeHGlobal( (IntPtr)Clone );
             }
+            Clone = null;
         }
 
         private void HazeRemovalBasedOnDarkChannelPriorDialog_Load( object sender, EventArgs e )

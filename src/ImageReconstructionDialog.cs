@@ -221,6 +221,7 @@ namespace Demo
 
         private unsafe void btnCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
             // Cancel puts the original back. The closing handler then sees a result other than OK
             // and restores it again.
             CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
@@ -242,6 +243,7 @@ namespace Demo
             {
                 System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)Clone);
             }
+            Clone = null;
         }
 
         private void GuidedFilterDialog_Load(object sender, EventArgs e)

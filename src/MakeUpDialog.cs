@@ -458,6 +458,7 @@ namespace Demo
 			// The snapshot is freed only after the restore above, which still reads from it.
 			if(Clone!=(byte*)0)
 				System.Runtime.InteropServices.Marshal.FreeHGlobal((System.IntPtr)Clone);
+			Clone=null;
 		}
 
 		//更新image
@@ -664,6 +665,7 @@ namespace Demo
 
 		private unsafe void btnCancel_Click(object sender, System.EventArgs e)
 		{
+			if(Clone==null) return;
 			// The canvas is restored at once. FormClosed then restores it again because the
 			// button's DialogResult is Cancel.
 			CopyMemory(canvas.ImageData,Clone,canvas.Image.Height*Stride);

@@ -377,6 +377,7 @@ namespace Demo
         /// </summary>
         private unsafe void btnCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
             //还原Bitmap
             CopyMemory((void*)(canvas.ImageData), (void*)Clone, canvas.Image.Height * Stride);
             canvas.Refresh();
@@ -393,6 +394,7 @@ namespace Demo
             }
             //释放Bitmap
             if ((IntPtr)Clone != IntPtr.Zero) Marshal.FreeHGlobal((IntPtr)Clone);
+            Clone = null;
         }
 
         // 载入的时候，进行初始化

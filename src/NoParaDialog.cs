@@ -395,6 +395,7 @@ namespace Demo
         /// </summary>
         private unsafe void btnCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
 
             CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
             canvas.Refresh();
@@ -431,6 +432,7 @@ namespace Demo
             {
                 System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)Clone);
             }
+            Clone = null;
         }
 
         /// <summary>

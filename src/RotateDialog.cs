@@ -146,8 +146,9 @@ namespace Demo
             }
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
+        private unsafe void btnCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
             Restore();
         }
 

@@ -272,6 +272,7 @@ namespace Demo
         /// </summary>
         unsafe void btnCancel_Click(object sender, EventArgs e)
         {
+            if (Clone == null) return;
             // Restores Undo image.
             CopyMemory((void*)canvas.ImageData, (void*)Clone, canvas.Image.Height * Stride);
             canvas.Refresh();
@@ -291,9 +292,10 @@ namespace Demo
                 canvas.Refresh();
             }
 
-            // Clone is freed here and nowhere else. This handler must stay the last code that
-            // touches it, because UpdateCanvas and btnCancel_Click both read from it.
+            // Clone is freed here and nowhere else, and cleared, because UpdateCanvas and
+            // btnCancel_Click both read from it (under Mono btnCancel_Click runs after this).
             if (Clone != null) Marshal.FreeHGlobal((IntPtr)Clone);
+            Clone = null;
         }
 
         bool Locked;

@@ -132,7 +132,8 @@ namespace Demo.Tests
         /// <summary>
         /// Runs Open (which shows a modal dialog, e.g. a menu handler), waits for the dialog, runs
         /// WhileOpen on it (its Load has run: the first preview is on the canvas), then closes it
-        /// with Result. Returns the dialog, or null when Open returned without showing one.
+        /// with Result (None: WhileOpen closes it). Returns the dialog, or null when Open returned
+        /// without showing one.
         /// </summary>
         public static Form Modal(Action Open, Action<Form> WhileOpen, DialogResult Result = DialogResult.OK)
         {
@@ -150,6 +151,7 @@ namespace Demo.Tests
                 Seen = Dialog;
                 try { WhileOpen?.Invoke(Dialog); }
                 catch (Exception E) { Error = E; }
+                if (Result == DialogResult.None) return; // WhileOpen has closed it
                 Dialog.DialogResult = Result;
                 Dialog.Close();
             };
