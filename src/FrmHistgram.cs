@@ -78,6 +78,7 @@ namespace Demo
             {
                 Graphics g = e.Graphics;
                 Pen p = new Pen(Brushes.Black, 1);
+                Font f = new Font("New Timer", 8);
                 // The axes sit at x = 50 and y = 240. One grey level takes one pixel column, so
                 // ticks every 50 pixels mark levels 0 to 250.
                 g.DrawLine(p, 50, 240, 320, 240);
@@ -87,15 +88,15 @@ namespace Demo
                 g.DrawLine(p, 200, 240, 200, 242);
                 g.DrawLine(p, 250, 240, 250, 242);
                 g.DrawLine(p, 300, 240, 300, 242);
-                g.DrawString("0", new Font("New Timer", 8), Brushes.Black, new PointF(46, 242));
-                g.DrawString("50", new Font("New Timer", 8), Brushes.Black, new PointF(92, 242));
-                g.DrawString("100", new Font("New Timer", 8), Brushes.Black, new PointF(139, 242));
-                g.DrawString("150", new Font("New Timer", 8), Brushes.Black, new PointF(189, 242));
-                g.DrawString("200", new Font("New Timer", 8), Brushes.Black, new PointF(239, 242));
-                g.DrawString("250", new Font("New Timer", 8), Brushes.Black, new PointF(289, 242));
+                g.DrawString("0", f, Brushes.Black, new PointF(46, 242));
+                g.DrawString("50", f, Brushes.Black, new PointF(92, 242));
+                g.DrawString("100", f, Brushes.Black, new PointF(139, 242));
+                g.DrawString("150", f, Brushes.Black, new PointF(189, 242));
+                g.DrawString("200", f, Brushes.Black, new PointF(239, 242));
+                g.DrawString("250", f, Brushes.Black, new PointF(289, 242));
                 g.DrawLine(p, 48, 40, 50, 40);
-                g.DrawString("0", new Font("New Timer", 8), Brushes.Black, new PointF(34, 234));
-                g.DrawString(maxPixel.ToString(), new Font("New Timer", 8), Brushes.Black, new PointF(18, 34));
+                g.DrawString("0", f, Brushes.Black, new PointF(34, 234));
+                g.DrawString(maxPixel.ToString(), f, Brushes.Black, new PointF(18, 34));
                 double drawHeight = 0;
                 for (int x = 0; x < 256; x++)
                 {
@@ -105,6 +106,7 @@ namespace Demo
                     g.DrawLine(p, 50 + x, 240, 50 + x, 240 - (int)drawHeight);
                 }
                 p.Dispose();
+                f.Dispose();
             }
         }
     }

@@ -2511,7 +2511,7 @@ namespace Demo
             this.TB_Angle_JB.Size = new System.Drawing.Size(100, 20);
             this.TB_Angle_JB.TabIndex = 81;
             this.TB_Angle_JB.TickStyle = System.Windows.Forms.TickStyle.None;
-            this.TB_Angle_JB.Value = 30;
+            this.TB_Angle_JB.Value = 0;
             this.TB_Angle_JB.Scroll += new System.EventHandler(this.TB_Angle_JB_Scroll);
             // 
             // label54

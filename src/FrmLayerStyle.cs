@@ -883,8 +883,18 @@ namespace Demo
             {
                 // Image.FromFile keeps the file open for as long as the bitmap lives. A 24bpp
                 // image is used as loaded and not disposed here, because the PictureBox now holds
-                // it.
-                Bitmap B = (Bitmap)Image.FromFile(Dialog.FileName);
+                // it; the pattern it replaces is disposed at the end.
+                Bitmap B;
+                try
+                {
+                    B = (Bitmap)Image.FromFile(Dialog.FileName);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("无法打开图像: " + Dialog.FileName);
+                    return;
+                }
+                Image Old = PicPattern_TA.Image;
                 if (B.PixelFormat == PixelFormat.Format24bppRgb)
                     PicPattern_TA.Image = B;
                 else
@@ -909,8 +919,9 @@ namespace Demo
                         }
                         B.UnlockBits(Src);
                     }
-                    else if (B.PixelFormat == PixelFormat.Format32bppArgb)
+                    else
                     {
+                        // Any other format (32bpp RGB, 1bpp, ...) is converted to 32bpp ARGB as it is locked.
                         BitmapData Src = B.LockBits(new Rectangle(0, 0, B.Width, B.Height), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
                         for (int Y = 0; Y < B.Height; Y++)
                         {
@@ -933,6 +944,7 @@ namespace Demo
                     // Result. That also releases the file.
                     B.Dispose();
                 }
+                if (Old != null) Old.Dispose();
             }
         }
 

@@ -452,7 +452,16 @@ namespace Demo
                 
                 // Image.FromFile keeps the file open until the bitmap is disposed at the end of
                 // this branch.
-                Bitmap bitmap = (Bitmap)System.Drawing.Image.FromFile(dlg.FileName);
+                Bitmap bitmap;
+                try
+                {
+                    bitmap = (Bitmap)System.Drawing.Image.FromFile(dlg.FileName);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("无法打开图像: " + dlg.FileName);
+                    return;
+                }
 
                 // The mark keeps its own pixel format. Its width, height and stride are passed
                 // separately from the canvas values, so its size need not match the canvas.
@@ -476,11 +485,15 @@ namespace Demo
                     bmpData2.Height,
                    bmpData2.Stride);
 
-                // Only a return of 0 is reported. Any other value passes without a message, and
-                // the canvas is still refreshed.
+                // A return of 0 is reported as done, any other value as a failure; the canvas is
+                // refreshed either way.
                 if (ret == 0)
                 {
                     MessageBox.Show("水印添加完成，请点击频谱图显示隐藏的水印.");
+                }
+                else
+                {
+                    MessageBox.Show("水印添加失败，错误码: " + ret);
                 }
 
                 QueryPerformanceCounter(ref pc_b);//停止記時
@@ -962,7 +975,16 @@ namespace Demo
             if (dlg.ShowDialog() == DialogResult.OK)
             {
 
-                Bitmap bitmap = (Bitmap)System.Drawing.Image.FromFile(dlg.FileName);
+                Bitmap bitmap;
+                try
+                {
+                    bitmap = (Bitmap)System.Drawing.Image.FromFile(dlg.FileName);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("无法打开图像: " + dlg.FileName);
+                    return;
+                }
                 // A 512×512 HaldCLUT holds 262,144 = 64³ cells, one for each mix of 64 levels per
                 // channel. At 24 bits a 512-pixel row is 1,536 bytes, already a multiple of 4, so
                 // the stride equals the packed row width. The call below passes no LUT stride, and

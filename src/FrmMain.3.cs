@@ -15,11 +15,21 @@ namespace Demo
         /// </summary>
         unsafe void MenuHistGramMatching_Click(object sender, EventArgs e)
         {
+            if (MainCanvas.Image == null) return;
             OpenFileDialog Dlg = new OpenFileDialog();
             Dlg.Filter = "All files(*.*) |*.*|Bitmap files (*.Bitmap)|*.Bmp|Jpeg files (*.jpg)|*.jpg|Png files (*.png)|*.png";
             if (System.Windows.Forms.DialogResult.OK == Dlg.ShowDialog())
             {
-                Bitmap Img = (Bitmap)Bitmap.FromFile(Dlg.FileName);
+                Bitmap Img;
+                try
+                {
+                    Img = (Bitmap)Bitmap.FromFile(Dlg.FileName);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("无法打开图像: " + Dlg.FileName);
+                    return;
+                }
                 // The template must have the same pixel format as the canvas image. Otherwise
                 // nothing is allocated or processed, and the bitmap is simply disposed below.
                 if (Img.PixelFormat == MainCanvas.Image.PixelFormat)
@@ -43,8 +53,8 @@ namespace Demo
                     int* nHistB = (int*)Marshal.AllocHGlobal((sizeof(int) << 8));
                     for (int i = 0; i < 256; i++)
                         nHistR[i] = nHistG[i] = nHistB[i] = 0;
-                    // For an 8-bit template only the R histogram is filled, and G and B stay all
-                    // zero.
+                    // For an 8-bit template only the B histogram (the first, which an 8-bit
+                    // canvas uses) is filled, and G and R stay all zero.
                     if (Img.PixelFormat == PixelFormat.Format8bppIndexed)
                     {   //计算直方图
                         for (int k = 0; k < rBmpData.Height; k++)
@@ -54,7 +64,7 @@ namespace Demo
                             {
                                 // A byte is always 0 to 255, so it indexes one of the 256 bins
                                 // directly.
-                                nHistR[pData[i]]++;
+                                nHistB[pData[i]]++;
                             }
                         }
                     }
@@ -67,11 +77,11 @@ namespace Demo
                             for (int i = 0; i < rBmpData.Width * Bpp; i++)
                             {
                                 if (i % Bpp == 3) continue;     // 32位图的Alpha不计入
-                                // Every byte read is counted into all three histograms, so they
-                                // end up with identical counts.
-                                nHistR[pData[i]]++;
-                                nHistG[pData[i]]++;
-                                nHistB[pData[i]]++;
+                                // Each byte is counted into its own channel's histogram, in
+                                // memory order B, G, R.
+                                if (i % Bpp == 0) nHistB[pData[i]]++;
+                                else if (i % Bpp == 1) nHistG[pData[i]]++;
+                                else nHistR[pData[i]]++;
                             }
                         }
                     }
@@ -89,7 +99,7 @@ namespace Demo
                         // Source and destination are the same buffer, so the canvas is changed in
                         // place. The only unmodified pixels left are the copy in pOriData.
                         IM_HistgramMatching(MainCanvas.ImageData, MainCanvas.ImageData,
-                            MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, nHistR, nHistG, nHistB);
+                            MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, nHistB, nHistG, nHistR);
 
                         QueryPerformanceCounter(ref uiTo);
 
@@ -253,6 +263,7 @@ namespace Demo
         /// </summary>
         unsafe void toolStripMenuItem3_Click(object sender, EventArgs e)
         {
+            if (MainCanvas.Image == null) return;
             long uiFrequency = 0;
             long uiFrom = 0, uiTo = 0;
 
@@ -296,6 +307,7 @@ namespace Demo
 
         unsafe void MenuHqnx_Click(object sender, EventArgs e)
         {
+            if (MainCanvas.Image == null) return;
             // ElapsedMilliseconds is a whole number of milliseconds. Short runs show 0 ms, unlike
             // the QueryPerformanceCounter handlers, which round to two decimals.
             System.Diagnostics.Stopwatch timewatch = new System.Diagnostics.Stopwatch();

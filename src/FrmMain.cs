@@ -48,7 +48,17 @@ namespace Demo
         private void OpenImage(string FileName)
         {
             // The canvas copies the pixels, so the file is released at once.
-            using (Bitmap Bmp = new Bitmap(FileName))
+            Bitmap Bmp;
+            try
+            {
+                Bmp = new Bitmap(FileName);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("无法打开图像: " + FileName);
+                return;
+            }
+            using (Bmp)
             {
                 MainCanvas.Image = Bmp;
             }

@@ -24,7 +24,7 @@ namespace Demo.Tests
         /// Each dialog is left alone for half a second first, and the file dialog until its folder is
         /// listed and its thumbnails are stopped (see ThumbnailsStopped).
         /// </summary>
-        static List<string> Answer(Action Open, string File = null)
+        internal static List<string> Answer(Action Open, string File = null)
         {
             List<string> Messages = new List<string>();
             Form[] Before = Application.OpenForms.Cast<Form>().ToArray();
@@ -89,7 +89,7 @@ namespace Demo.Tests
             }
         }
 
-        static string Saved(Bitmap Image)
+        internal static string Saved(Bitmap Image)
         {
             string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".bmp");
             Image.Save(Path, ImageFormat.Bmp);
@@ -450,6 +450,25 @@ namespace Demo.Tests
             });
         }
 
+        /// <summary>A colour template gives each channel its own histogram: B 0, G 100, R 200.</summary>
+        [Fact]
+        public void HistgramMatchingFollowsEachChannelOfTheTemplate()
+        {
+            UI(() =>
+            {
+                string File = Saved(MakeImage(30, 10, 3, (x, y, c) => c * 100));
+                try
+                {
+                    FrmMain Main = MakeMain(MakeImage(12, 12, 3, (x, y, c) => (x * 12 + y) % 90));
+                    Answer(() => Click(Main, "MenuHistGramMatching_Click"), File);
+                    Canvas Canvas = CanvasOf(Main);
+                    for (int c = 0; c < 3; c++)
+                        Assert.All(Enumerable.Range(0, 144), i => Assert.Equal(c * 100, Pixel(Canvas, i % 12, i / 12, c)));
+                }
+                finally { System.IO.File.Delete(File); }
+            });
+        }
+
         /// <summary>An inverting 512x512 Hald table inverts the image.</summary>
         [Fact]
         public void Lut2DAppliesTheHaldTable()
@@ -512,6 +531,32 @@ namespace Demo.Tests
             });
         }
 
+        /// <summary>A file that is no image is refused with a message; the canvas stays, no image stays none.</summary>
+        [Theory]
+        [InlineData("MenuHistGramMatching_Click", true)]
+        [InlineData("MenuHistGramMatching_Click", false)]
+        [InlineData("MenuLut2D_Click", true)]
+        [InlineData("MenuAddBlindWaterMark_Click", true)]
+        [InlineData("MenuLoad_Click", true)]
+        public void FileThatIsNoImageIsRefused(string Handler, bool Loaded)
+        {
+            UI(() =>
+            {
+                string File = System.IO.Path.GetTempFileName();
+                System.IO.File.WriteAllText(File, "no image");
+                try
+                {
+                    FrmMain Main = MakeMain(Loaded ? MakeImage(8, 4, 3, (x, y, c) => x * 30 + c) : null);
+                    byte[] Before = Loaded ? Pixels(CanvasOf(Main)) : null;
+                    List<string> Messages = Answer(() => Click(Main, Handler), File);
+                    if (!Loaded) Assert.Null(CanvasOf(Main).Image);
+                    else Assert.Equal(Before, Pixels(CanvasOf(Main)));
+                    Assert.Equal(Loaded ? new[] { "无法打开图像: " + File } : new string[0], Messages);
+                }
+                finally { System.IO.File.Delete(File); }
+            });
+        }
+
         /// <summary>
         /// The menus gate the binary and gray-only jobs: thinning needs a binary gray image, the
         /// regional / fill / clear-border items and the noise estimate a gray one, FT a colour one.
@@ -545,7 +590,8 @@ namespace Demo.Tests
             "MenuRegionalMax_Click", "MenuRegionalMin_Click", "MenuExtendFillHole_Click", "MennUltimateErodedSet_Click",
             "MenuExtendClearBorder_Click", "MenuFT_Click", "MenuEdgeBandPass_Click", "MenuEdge_Prewitt_Click",
             "edgeRobinsonToolStripMenuItem_Click", "MenuEdge_Kirsch_Click", "MenuEdge_Frei_Chen_Click", "MenuDeinterlace_Click",
-            "testToolStripMenuItem_Click_1", "MenuLut2D_Click", "MenuAddBlindWaterMark_Click"
+            "testToolStripMenuItem_Click_1", "MenuLut2D_Click", "MenuAddBlindWaterMark_Click", "toolStripMenuItem3_Click",
+            "MenuHqnx_Click"
         };
 
         [Theory]

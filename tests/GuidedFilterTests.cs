@@ -84,6 +84,20 @@ namespace Demo.Tests
             Assert.All(After, V => Assert.Equal(100, V));
         }
 
+        /// <summary>
+        /// A 6 x 6 cluster of 255 on 100: the 中间值 radio puts back the window's median (100), 平均值
+        /// its mean, which the cluster lifts.
+        /// </summary>
+        [Theory]
+        [InlineData("Opt1", true)]
+        [InlineData("Opt2", false)]
+        public void OutliersGoToTheChosenReference(string Option, bool Median)
+        {
+            byte[] After = Filtered("MenuRemoveOutliers_Click", MakeImage(32, 24, 3, (X, Y, C) => X >= 13 && X < 19 && Y >= 9 && Y < 15 ? 255 : 100), Dialog => Tick(Dialog, Option));
+            int Centre = After[(12 * 32 + 16) * 3];
+            Assert.True(Median ? Centre == 100 : Centre > 110, $"{Centre}");
+        }
+
         [Theory]
         [InlineData("MenuDoubleThresholding_Click", 15, 30)]
         [InlineData("MenuDualThreshold_Click", 30, 5)]

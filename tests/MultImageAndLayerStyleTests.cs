@@ -240,6 +240,44 @@ namespace Demo.Tests
             });
         }
 
+        /// <summary>
+        /// A pattern picked from a 32bpp RGB file (its fourth byte 0, as such files have) keeps its
+        /// colour; a file that is no image is refused with a message and the old pattern stays.
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public unsafe void PatternIsPickedFromAFile(bool IsImage)
+        {
+            string File = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bmp");
+            if (!IsImage) System.IO.File.WriteAllText(File, "no image");
+            else using (Bitmap Bmp = new Bitmap(4, 4, PixelFormat.Format32bppRgb))
+            {
+                BitmapData Data = Bmp.LockBits(new Rectangle(0, 0, 4, 4), ImageLockMode.WriteOnly, PixelFormat.Format32bppRgb);
+                for (int I = 0; I < 64; I++) ((byte*)Data.Scan0)[I] = (byte)new[] { 40, 80, 160, 0 }[I % 4];
+                Bmp.UnlockBits(Data);
+                Bmp.Save(File, ImageFormat.Bmp);
+            }
+            Image Before = null;
+            System.Collections.Generic.List<string> Messages = null;
+            try
+            {
+                Canvas Result = Style("Chk_TADJ", Dialog =>
+                {
+                    Set(Dialog, "Opacity_TA", 100);
+                    Before = Get<PictureBox>(Dialog, "PicPattern_TA").Image;
+                    Messages = FrmMainToolsTests.Answer(() => Call(Dialog, "PicPattern_TA_Click", null, EventArgs.Empty), File);
+                    if (!IsImage) Assert.Same(Before, Get<PictureBox>(Dialog, "PicPattern_TA").Image);
+                });
+                UI(() =>
+                {
+                    if (IsImage) Assert.Equal(new byte[] { 40, 80, 160, 255 }, Enumerable.Range(0, 4).Select(C => Pixel(Result, 20, 20, C)));
+                    Assert.Equal(IsImage ? new string[0] : new[] { "无法打开图像: " + File }, Messages);
+                });
+            }
+            finally { System.IO.File.Delete(File); }
+        }
+
         [Theory]
         [InlineData("MenuSubImage_Click", 3)]
         [InlineData("MenuHMax_Click", 1)]
