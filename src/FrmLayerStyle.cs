@@ -921,7 +921,8 @@ namespace Demo
                     }
                     else
                     {
-                        // Any other format (32bpp RGB, 1bpp, ...) is converted to 32bpp ARGB as it is locked.
+                        // Any other format (32bpp RGB, 1bpp, ...) is converted to 32bpp ARGB as
+                        // it is locked.
                         BitmapData Src = B.LockBits(new Rectangle(0, 0, B.Width, B.Height), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
                         for (int Y = 0; Y < B.Height; Y++)
                         {
