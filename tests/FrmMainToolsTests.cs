@@ -13,8 +13,9 @@ using static Demo.Tests.TestUtil;
 namespace Demo.Tests
 {
     /// <summary>
-    /// The commands FrmMain.2-4.cs run themselves (no parameter dialog), each through its menu
-    /// handler on a small image; the three that open a second image get it through the file dialog.
+    /// The commands FrmMain's *Commands.cs files run themselves (no parameter dialog), each through
+    /// its menu handler on a small image; the three that open a second image get it through the
+    /// file dialog.
     /// </summary>
     public class FrmMainToolsTests
     {

@@ -1,5 +1,6 @@
 // Part of the stand-in for ImageMaster.dll, the native image library that can't be had: the
-// commands that FrmMain's own menu handlers (FrmMain.2.cs, FrmMain.3.cs, FrmMain.4.cs) run
+// commands that FrmMain's own menu handlers (FrmMain.EnhanceAndBinaryCommands.cs,
+// FrmMain.FilterAndMorphologyCommands.cs, FrmMain.ArithmeticAndEdgeCommands.cs) run
 // without a dialog: flips, white balance, gamma, noise, underwater enhancement, texture removal,
 // devignetting, decolorization, point arithmetic, measures (colour count, noise, light
 // direction), binary morphology (thinning, distance map, regional extrema, hole filling, border
