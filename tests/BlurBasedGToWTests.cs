@@ -11,7 +11,7 @@ namespace Demo.Tests
     /// with the caption as FrmMain's handler makes it, shown, kept with OK, and its result checked on
     /// a small image made here.
     /// </summary>
-    public class BlurBasedBTests
+    public class BlurBasedGToWTests
     {
         /// <summary>Pixel functions (x, y, channel) of the test images; the last four are 16 x 16.</summary>
         private static Func<int, int, int, int> Picture(string Name)

@@ -12,7 +12,7 @@ namespace Demo.Tests
     /// log image and border clearing captions): the dialog is made with the caption as FrmMain's
     /// handler makes it, shown, kept with OK, and its result checked on a small image made here.
     /// </summary>
-    public class BlurBasedATests
+    public class BlurBasedAToFTests
     {
         /// <summary>Pixel functions (x, y, channel) of the test images.</summary>
         private static Func<int, int, int, int> Picture(string Name)

@@ -13,7 +13,7 @@ namespace Demo.Tests
     /// LocalBinaryDialog (Niblack, Wellner), LaplacePyramidFusionDialog and EdgeCannyDialog, each
     /// opened by its FrmMain menu handler and kept with OK.
     /// </summary>
-    public class NewDialogsATests
+    public class RotateFusionAndCannyTests
     {
         /// <summary>
         /// Opens the handler's dialog on Image, runs WhileOpen on it after its first preview, keeps

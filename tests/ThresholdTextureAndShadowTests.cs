@@ -9,7 +9,7 @@ namespace Demo.Tests
     /// FrmMiscDialog (Laws texture), DynamicThresholdDialog, VarLocalThresholdDialog and
     /// ShadowAndHighlightDialog, each opened by its FrmMain menu handler with the dialog's defaults.
     /// </summary>
-    public class NewDialogsBTests
+    public class ThresholdTextureAndShadowTests
     {
         // Gray 16 x 16, flat 50 with one bright pixel at (8, 8).
         private static int Spot(int X, int Y, int C) => X == 8 && Y == 8 ? 200 : 50;
