@@ -68,7 +68,7 @@ namespace Demo
         /// The snapshot is then released and the canvas redrawn.
         /// </summary>
         unsafe
-            private void MennUltimateErodedSet_Click(object sender, EventArgs e)
+            private void MenuUltimateErodedSet_Click(object sender, EventArgs e)
         {
             if (MainCanvas.Image == null)
             {
@@ -227,7 +227,7 @@ namespace Demo
         }
 
         /// <summary>
-        /// Same copy, filter, measure, free and redraw sequence as MennUltimateErodedSet_Click,
+        /// Same copy, filter, measure, free and redraw sequence as MenuUltimateErodedSet_Click,
         /// with IM_Arithmetic_Sqrt_Image as the filter.
         /// </summary>
         unsafe private void MenuSqrtImage_Click(object sender, EventArgs e)
@@ -297,7 +297,7 @@ namespace Demo
         }
 
         /// <summary>
-        /// Same copy, filter, measure, free and redraw sequence as MennUltimateErodedSet_Click,
+        /// Same copy, filter, measure, free and redraw sequence as MenuUltimateErodedSet_Click,
         /// with IM_Arithmetic_Log_Image as the filter.
         /// </summary>
         unsafe private void MenuLogImage_Click(object sender, EventArgs e)
@@ -346,7 +346,7 @@ namespace Demo
         }
 
         /// <summary>
-        /// Same copy, filter, measure, free and redraw sequence as MennUltimateErodedSet_Click,
+        /// Same copy, filter, measure, free and redraw sequence as MenuUltimateErodedSet_Click,
         /// with IM_Bandpass as the filter.
         /// </summary>
         unsafe
@@ -406,7 +406,7 @@ namespace Demo
         }
 
         /// <summary>
-        /// Same copy, filter, measure, free and redraw sequence as MennUltimateErodedSet_Click,
+        /// Same copy, filter, measure, free and redraw sequence as MenuUltimateErodedSet_Click,
         /// with IM_Edge_Robinson as the filter.
         /// </summary>
         unsafe private void edgeRobinsonToolStripMenuItem_Click(object sender, EventArgs e)
@@ -435,7 +435,7 @@ namespace Demo
         }
 
         /// <summary>
-        /// Same copy, filter, measure, free and redraw sequence as MennUltimateErodedSet_Click,
+        /// Same copy, filter, measure, free and redraw sequence as MenuUltimateErodedSet_Click,
         /// with IM_Edge_Kirsch as the filter.
         /// </summary>
         unsafe private void MenuEdge_Kirsch_Click(object sender, EventArgs e)
@@ -463,7 +463,7 @@ namespace Demo
         }
 
         /// <summary>
-        /// Same copy, filter, measure, free and redraw sequence as MennUltimateErodedSet_Click,
+        /// Same copy, filter, measure, free and redraw sequence as MenuUltimateErodedSet_Click,
         /// with IM_Edge_Frei_Chen as the filter.
         /// </summary>
         unsafe private void MenuEdge_Frei_Chen_Click(object sender, EventArgs e)
@@ -491,7 +491,7 @@ namespace Demo
         }
 
         /// <summary>
-        /// Same copy, filter, measure, free and redraw sequence as MennUltimateErodedSet_Click,
+        /// Same copy, filter, measure, free and redraw sequence as MenuUltimateErodedSet_Click,
         /// with IM_Edge_Prewitt as the filter.
         /// </summary>
         unsafe private void MenuEdge_Prewitt_Click(object sender, EventArgs e)
@@ -544,10 +544,10 @@ namespace Demo
         }
 
         /// <summary>
-        /// Same copy, filter, measure, free and redraw sequence as MennUltimateErodedSet_Click,
+        /// Same copy, filter, measure, free and redraw sequence as MenuUltimateErodedSet_Click,
         /// with IM_Wavelet as the filter. The trailing 5 is passed through as given.
         /// </summary>
-        unsafe private void testToolStripMenuItem_Click_1(object sender, EventArgs e)
+        unsafe private void testToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (MainCanvas.Image == null)
             {
@@ -766,7 +766,7 @@ namespace Demo
             frm.ShowDialog();
         }
 
-        private void MenuShadowAndHighlight_Click_1(object sender, EventArgs e)
+        private void MenuShadowAndHighlight_Click(object sender, EventArgs e)
         {
             if (MainCanvas.Image == null)
             {

@@ -107,8 +107,8 @@ namespace Demo
             this.MenuEmphasize = new System.Windows.Forms.ToolStripMenuItem();
             this.detailEnhancementToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuEnhancedCLAHE = new System.Windows.Forms.ToolStripMenuItem();
-            this.MUSCIA = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuMUSICA = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuLocalLaplacian = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuIM_LSD_SSE = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuEnhanceBasedOnErodeAndDilate = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuIM_EnhanceContrastBasedonTopBotHat = new System.Windows.Forms.ToolStripMenuItem();
@@ -117,7 +117,7 @@ namespace Demo
             this.MenuHdr = new System.Windows.Forms.ToolStripMenuItem();
             this.tonemapGuidedFilterToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.Menu_TonemapDrago = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuDeHaze = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuHazeRemovalBasedOnDarkChannelPrior = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuHazeRemovalBasedonContrastEnhancement = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuDehazeBasedonBoxFilter = new System.Windows.Forms.ToolStripMenuItem();
@@ -160,8 +160,8 @@ namespace Demo
             this.MenuRangeFilter = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuOpen = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuClose = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuContrastPreservingDecolorization = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuMorphologicalAntialiasing = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuMultImage = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuBlend = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuIM_LaplacePyramidFusion = new System.Windows.Forms.ToolStripMenuItem();
@@ -223,7 +223,7 @@ namespace Demo
             this.MenuExtendedMax = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuExtendedMin = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuExtendFillHole = new System.Windows.Forms.ToolStripMenuItem();
-            this.MennUltimateErodedSet = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuUltimateErodedSet = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuExtendClearBorder = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuDoubleThresholding = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuTopHat = new System.Windows.Forms.ToolStripMenuItem();
@@ -769,7 +769,7 @@ namespace Demo
             this.MenuShadowAndHighlight.Name = "MenuShadowAndHighlight";
             this.MenuShadowAndHighlight.Size = new System.Drawing.Size(340, 22);
             this.MenuShadowAndHighlight.Text = "Shadow And Highlight（暗调和高光）";
-            this.MenuShadowAndHighlight.Click += new System.EventHandler(this.MenuShadowAndHighlight_Click_1);
+            this.MenuShadowAndHighlight.Click += new System.EventHandler(this.MenuShadowAndHighlight_Click);
             // 
             // HistogramEqualization
             // 
@@ -909,7 +909,7 @@ namespace Demo
             this.MenuSharpen,
             this.detailEnhancementToolStripMenuItem,
             this.MenuHdr,
-            this.toolStripMenuItem4,
+            this.MenuDeHaze,
             this.lowLightImageEnhancementToolStripMenuItem,
             this.MenuFFT,
             this.miscToolStripMenuItem});
@@ -1128,8 +1128,8 @@ namespace Demo
             // 
             this.detailEnhancementToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.MenuEnhancedCLAHE,
-            this.MUSCIA,
-            this.toolStripMenuItem1,
+            this.MenuMUSICA,
+            this.MenuLocalLaplacian,
             this.MenuIM_LSD_SSE,
             this.MenuEnhanceBasedOnErodeAndDilate,
             this.MenuIM_EnhanceContrastBasedonTopBotHat,
@@ -1147,19 +1147,19 @@ namespace Demo
             this.MenuEnhancedCLAHE.Text = "增强型CLAHE";
             this.MenuEnhancedCLAHE.Click += new System.EventHandler(this.MenuEnhancedCLAHE_Click);
             // 
-            // MUSCIA
+            // MenuMUSICA
             // 
-            this.MUSCIA.Name = "MUSCIA";
-            this.MUSCIA.Size = new System.Drawing.Size(208, 22);
-            this.MUSCIA.Text = "MUSICA增强";
-            this.MUSCIA.Click += new System.EventHandler(this.MUSCIA_Click);
+            this.MenuMUSICA.Name = "MenuMUSICA";
+            this.MenuMUSICA.Size = new System.Drawing.Size(208, 22);
+            this.MenuMUSICA.Text = "MUSICA增强";
+            this.MenuMUSICA.Click += new System.EventHandler(this.MenuMUSICA_Click);
             // 
-            // toolStripMenuItem1
+            // MenuLocalLaplacian
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(208, 22);
-            this.toolStripMenuItem1.Text = "局部拉普拉斯滤波器";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.MenuLocalLaplacian.Name = "MenuLocalLaplacian";
+            this.MenuLocalLaplacian.Size = new System.Drawing.Size(208, 22);
+            this.MenuLocalLaplacian.Text = "局部拉普拉斯滤波器";
+            this.MenuLocalLaplacian.Click += new System.EventHandler(this.MenuLocalLaplacian_Click);
             // 
             // MenuIM_LSD_SSE
             // 
@@ -1223,15 +1223,15 @@ namespace Demo
             this.Menu_TonemapDrago.Text = "Drago版HDR";
             this.Menu_TonemapDrago.Click += new System.EventHandler(this.Menu_TonemapDrago_Click);
             // 
-            // toolStripMenuItem4
+            // MenuDeHaze
             // 
-            this.toolStripMenuItem4.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.MenuDeHaze.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.MenuHazeRemovalBasedOnDarkChannelPrior,
             this.MenuHazeRemovalBasedonContrastEnhancement,
             this.MenuDehazeBasedonBoxFilter});
-            this.toolStripMenuItem4.Name = "toolStripMenuItem4";
-            this.toolStripMenuItem4.Size = new System.Drawing.Size(362, 22);
-            this.toolStripMenuItem4.Text = "DeHaze（图像去雾）";
+            this.MenuDeHaze.Name = "MenuDeHaze";
+            this.MenuDeHaze.Size = new System.Drawing.Size(362, 22);
+            this.MenuDeHaze.Text = "DeHaze（图像去雾）";
             // 
             // MenuHazeRemovalBasedOnDarkChannelPrior
             // 
@@ -1522,8 +1522,8 @@ namespace Demo
             this.MenuRangeFilter,
             this.MenuOpen,
             this.MenuClose,
-            this.toolStripMenuItem3,
-            this.toolStripMenuItem2,
+            this.MenuContrastPreservingDecolorization,
+            this.MenuMorphologicalAntialiasing,
             this.MenuMultImage,
             this.MenuImageInfo,
             this.MenuSymmetry});
@@ -1588,19 +1588,19 @@ namespace Demo
             this.MenuClose.Text = "Close（闭）";
             this.MenuClose.Click += new System.EventHandler(this.MenuClose_Click);
             // 
-            // toolStripMenuItem3
+            // MenuContrastPreservingDecolorization
             // 
-            this.toolStripMenuItem3.Name = "toolStripMenuItem3";
-            this.toolStripMenuItem3.Size = new System.Drawing.Size(386, 22);
-            this.toolStripMenuItem3.Text = "Contrast Preserving Decolorization（对比度保留去色）";
-            this.toolStripMenuItem3.Click += new System.EventHandler(this.toolStripMenuItem3_Click);
+            this.MenuContrastPreservingDecolorization.Name = "MenuContrastPreservingDecolorization";
+            this.MenuContrastPreservingDecolorization.Size = new System.Drawing.Size(386, 22);
+            this.MenuContrastPreservingDecolorization.Text = "Contrast Preserving Decolorization（对比度保留去色）";
+            this.MenuContrastPreservingDecolorization.Click += new System.EventHandler(this.MenuContrastPreservingDecolorization_Click);
             // 
-            // toolStripMenuItem2
+            // MenuMorphologicalAntialiasing
             // 
-            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Size = new System.Drawing.Size(386, 22);
-            this.toolStripMenuItem2.Text = "Morphological Antialiasing（形态抗锯齿）";
-            this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+            this.MenuMorphologicalAntialiasing.Name = "MenuMorphologicalAntialiasing";
+            this.MenuMorphologicalAntialiasing.Size = new System.Drawing.Size(386, 22);
+            this.MenuMorphologicalAntialiasing.Text = "Morphological Antialiasing（形态抗锯齿）";
+            this.MenuMorphologicalAntialiasing.Click += new System.EventHandler(this.MenuMorphologicalAntialiasing_Click);
             // 
             // MenuMultImage
             // 
@@ -2040,7 +2040,7 @@ namespace Demo
             this.MenuExtendedMax,
             this.MenuExtendedMin,
             this.MenuExtendFillHole,
-            this.MennUltimateErodedSet,
+            this.MenuUltimateErodedSet,
             this.MenuExtendClearBorder,
             this.MenuDoubleThresholding,
             this.MenuTopHat,
@@ -2114,12 +2114,12 @@ namespace Demo
             this.MenuExtendFillHole.Text = "FillHole(填充孔洞)";
             this.MenuExtendFillHole.Click += new System.EventHandler(this.MenuExtendFillHole_Click);
             // 
-            // MennUltimateErodedSet
+            // MenuUltimateErodedSet
             // 
-            this.MennUltimateErodedSet.Name = "MennUltimateErodedSet";
-            this.MennUltimateErodedSet.Size = new System.Drawing.Size(291, 22);
-            this.MennUltimateErodedSet.Text = "Ultimate Eroded Set(终极腐蚀点）";
-            this.MennUltimateErodedSet.Click += new System.EventHandler(this.MennUltimateErodedSet_Click);
+            this.MenuUltimateErodedSet.Name = "MenuUltimateErodedSet";
+            this.MenuUltimateErodedSet.Size = new System.Drawing.Size(291, 22);
+            this.MenuUltimateErodedSet.Text = "Ultimate Eroded Set(终极腐蚀点）";
+            this.MenuUltimateErodedSet.Click += new System.EventHandler(this.MenuUltimateErodedSet_Click);
             // 
             // MenuExtendClearBorder
             // 
@@ -2382,7 +2382,7 @@ namespace Demo
             this.testToolStripMenuItem.Name = "testToolStripMenuItem";
             this.testToolStripMenuItem.Size = new System.Drawing.Size(44, 21);
             this.testToolStripMenuItem.Text = "Test";
-            this.testToolStripMenuItem.Click += new System.EventHandler(this.testToolStripMenuItem_Click_1);
+            this.testToolStripMenuItem.Click += new System.EventHandler(this.testToolStripMenuItem_Click);
             // 
             // MenuHistgram
             // 

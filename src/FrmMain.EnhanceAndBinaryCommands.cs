@@ -946,7 +946,7 @@ namespace Demo
             MenuEdgeCanny.Enabled = MenuEdgeDeriche.Enabled = true;
         }
 
-        private void testToolStripMenuItem_Click(object sender, EventArgs e)
+        private void MenuHistgram_Click(object sender, EventArgs e)
         {
             if (MainCanvas.Image == null)
             {

@@ -236,7 +236,7 @@ namespace Demo
             MainCanvas.Refresh();
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void MenuLocalLaplacian_Click(object sender, EventArgs e)
         {
             if (MainCanvas.Image == null) return;
             MakeUpDialog Dlg = new MakeUpDialog(MainCanvas, TimeUse, "局部拉普拉斯滤波");
@@ -250,7 +250,7 @@ namespace Demo
             Dlg.ShowDialog();
         }
 
-        private void toolStripMenuItem2_Click(object sender, EventArgs e)
+        private void MenuMorphologicalAntialiasing_Click(object sender, EventArgs e)
         {
             if (MainCanvas.Image == null) return;
             BlurBasedDialog Dlg = new BlurBasedDialog(MainCanvas, TimeUse, "MLAA抗锯齿");
@@ -261,7 +261,7 @@ namespace Demo
         /// Converts a color canvas to a new 8-bit grayscale bitmap. An image that is already 8bpp
         /// indexed is left untouched, and no time is shown for it.
         /// </summary>
-        unsafe void toolStripMenuItem3_Click(object sender, EventArgs e)
+        unsafe void MenuContrastPreservingDecolorization_Click(object sender, EventArgs e)
         {
             if (MainCanvas.Image == null) return;
             long uiFrequency = 0;
@@ -416,7 +416,7 @@ namespace Demo
             dlg.ShowDialog();
         }
 
-        private void MUSCIA_Click(object sender, EventArgs e)
+        private void MenuMUSICA_Click(object sender, EventArgs e)
         {
             if (MainCanvas.Image == null) return;
             GuidedFilterDialog dlg = new GuidedFilterDialog(MainCanvas, TimeUse, "MUSICA增强");
@@ -567,7 +567,7 @@ namespace Demo
             MenuDoubleThresholding.Enabled = MainCanvas.Channel == 1;
             MenuTopHat.Enabled = MainCanvas.Channel == 1;
             MenuBlackHat.Enabled = MainCanvas.Channel == 1;
-            MennUltimateErodedSet.Enabled = MainCanvas.Channel == 1;
+            MenuUltimateErodedSet.Enabled = MainCanvas.Channel == 1;
         }
 
         private void MenuImageReconstruction_Click(object sender, EventArgs e)

@@ -866,8 +866,8 @@ namespace Demo
         private ToolStripMenuItem MenuHistGramMatching;
         private ToolStripMenuItem MenuExposure;
         private ToolStripMenuItem MenuLinearBlur;
-        private ToolStripMenuItem toolStripMenuItem2;
-        private ToolStripMenuItem toolStripMenuItem3;
+        private ToolStripMenuItem MenuMorphologicalAntialiasing;
+        private ToolStripMenuItem MenuContrastPreservingDecolorization;
         private ToolStripMenuItem MenuHqnx;
         private ToolStripMenuItem MenuAutoGammaCorrection;
         private ToolStripMenuItem MenuDisOrder;
@@ -894,7 +894,7 @@ namespace Demo
         private ToolStripMenuItem MenuDoubleThresholding;
         private ToolStripMenuItem MenuTopHat;
         private ToolStripMenuItem MenuBlackHat;
-        private ToolStripMenuItem MennUltimateErodedSet;
+        private ToolStripMenuItem MenuUltimateErodedSet;
         private ToolStripMenuItem MenuMorph;
         private ToolStripMenuItem MenuMajority;
         private ToolStripMenuItem MenuSharpen;
@@ -920,7 +920,7 @@ namespace Demo
         private ToolStripMenuItem MenuHdr;
         private ToolStripMenuItem tonemapGuidedFilterToolStripMenuItem;
         private ToolStripMenuItem Menu_TonemapDrago;
-        private ToolStripMenuItem toolStripMenuItem4;
+        private ToolStripMenuItem MenuDeHaze;
         private ToolStripMenuItem MenuHazeRemovalBasedOnDarkChannelPrior;
         private ToolStripMenuItem MenuHazeRemovalBasedonContrastEnhancement;
         private ToolStripMenuItem lowLightImageEnhancementToolStripMenuItem;
@@ -931,7 +931,7 @@ namespace Demo
         private ToolStripMenuItem MenuFrankleMccannRetinex;
         private ToolStripMenuItem detailEnhancementToolStripMenuItem;
         private ToolStripMenuItem MenuEnhancedCLAHE;
-        private ToolStripMenuItem toolStripMenuItem1;
+        private ToolStripMenuItem MenuLocalLaplacian;
         private ToolStripMenuItem MenuIM_LSD_SSE;
         private ToolStripMenuItem MenuEnhanceBasedOnErodeAndDilate;
         private ToolStripMenuItem MenuIM_EnhanceContrastBasedonTopBotHat;
@@ -942,7 +942,7 @@ namespace Demo
         private ToolStripMenuItem Median;
         private ToolStripMenuItem MenuWhiteNoise;
         private ToolStripMenuItem MenuDustAndScratches;
-        private ToolStripMenuItem MUSCIA;
+        private ToolStripMenuItem MenuMUSICA;
         private ToolStripMenuItem MenuFFT;
         private ToolStripMenuItem MenuShowFFT;
         private ToolStripMenuItem MenuFFTConv2;

@@ -211,7 +211,7 @@ namespace Demo.Tests
         [InlineData("MenuMaskDodging_Click", "MASK匀光")]
         [InlineData("MenuMaxFilter_Click", "最大值")]
         [InlineData("MenuMinFilter_Click", "最小值")]
-        [InlineData("toolStripMenuItem2_Click", "MLAA抗锯齿")]
+        [InlineData("MenuMorphologicalAntialiasing_Click", "MLAA抗锯齿")]
         [InlineData("MenuMultiScaleSharpen_Click", "多尺度锐化")]
         [InlineData("MenuOilPainting_Click", "油画")]
         [InlineData("MenuOpen_Click", "开操作")]

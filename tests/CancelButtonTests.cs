@@ -39,7 +39,7 @@ namespace Demo.Tests
         [InlineData("MenuSubImage_Click", 3)]
         [InlineData("MenuEasySharpen_Click", 3)]
         [InlineData("MenuRotate_Click", 3)]
-        [InlineData("MenuShadowAndHighlight_Click_1", 3)]
+        [InlineData("MenuShadowAndHighlight_Click", 3)]
         [InlineData("MenuUnsharpMask_Click", 3)]
         [InlineData("MenuVarLocalThresholding_Click", 1)]
         [InlineData("MenuSeparableBilateralFilter_Click", 3)]

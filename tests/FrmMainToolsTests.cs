@@ -217,7 +217,7 @@ namespace Demo.Tests
             UI(() =>
             {
                 FrmMain Main = MakeMain(MakeImage(16, 8, 3, (x, y, c) => x < 8 ? (c == 2 ? 200 : 0) : (c == 1 ? 102 : 0)));
-                Click(Main, "toolStripMenuItem3_Click");
+                Click(Main, "MenuContrastPreservingDecolorization_Click");
                 Canvas Canvas = CanvasOf(Main);
                 Assert.Equal(1, Canvas.Channel);
                 Assert.InRange(Math.Abs(Pixel(Canvas, 2, 4) - Pixel(Canvas, 13, 4)), 60, 255);
@@ -353,7 +353,7 @@ namespace Demo.Tests
             {
                 Func<int, int, int, bool> Disk = (x, y, cx) => (x - cx) * (x - cx) + (y - 10) * (y - 10) <= 49;
                 FrmMain Main = MakeMain(MakeImage(41, 21, 1, (x, y, c) => Disk(x, y, 12) || Disk(x, y, 28) ? 255 : 0));
-                Click(Main, "MennUltimateErodedSet_Click");
+                Click(Main, "MenuUltimateErodedSet_Click");
                 Canvas Canvas = CanvasOf(Main);
                 Assert.Equal(2, Pixels(Canvas).Count(v => v == 255));
                 Assert.Equal(new byte[] { 255, 255 }, new[] { Pixel(Canvas, 12, 10), Pixel(Canvas, 28, 10) });
@@ -424,7 +424,7 @@ namespace Demo.Tests
             UI(() =>
             {
                 FrmMain Main = MakeMain(MakeImage(64, 64, 1, (x, y, c) => 77));
-                Click(Main, "testToolStripMenuItem_Click_1");
+                Click(Main, "testToolStripMenuItem_Click");
                 Canvas Canvas = CanvasOf(Main);
                 Assert.Equal(4, Pixels(Canvas).Count(v => v == 77));
                 Assert.Equal(77, Pixel(Canvas, 1, 1));
@@ -588,11 +588,11 @@ namespace Demo.Tests
             "MenuUnderWaterImageEnhancement_Click", "MenuTextureRemoval_Click", "MenuDevignetting_Click",
             "MenuSqrtImage_Click", "MenuLogImage_Click", "MenuDifferentColorCount_Click", "MenuEstimateNoise_Click",
             "MenuEstimateTiltAndSlant_Click", "MenuThinZhang_Click", "MenuThinGuo_Click", "MenuShowEuclideanDistanceMap_Click",
-            "MenuRegionalMax_Click", "MenuRegionalMin_Click", "MenuExtendFillHole_Click", "MennUltimateErodedSet_Click",
+            "MenuRegionalMax_Click", "MenuRegionalMin_Click", "MenuExtendFillHole_Click", "MenuUltimateErodedSet_Click",
             "MenuExtendClearBorder_Click", "MenuFT_Click", "MenuEdgeBandPass_Click", "MenuEdge_Prewitt_Click",
             "edgeRobinsonToolStripMenuItem_Click", "MenuEdge_Kirsch_Click", "MenuEdge_Frei_Chen_Click", "MenuDeinterlace_Click",
-            "testToolStripMenuItem_Click_1", "MenuLut2D_Click", "MenuAddBlindWaterMark_Click", "toolStripMenuItem3_Click",
-            "MenuHqnx_Click"
+            "testToolStripMenuItem_Click", "MenuLut2D_Click", "MenuAddBlindWaterMark_Click",
+            "MenuContrastPreservingDecolorization_Click", "MenuHqnx_Click"
         };
 
         [Theory]

@@ -134,7 +134,7 @@ namespace Demo.Tests
         [Theory]
         [InlineData("MenuEmphasize_Click")]
         [InlineData("MenuMedianSharpen_Click")]
-        [InlineData("MUSCIA_Click")]
+        [InlineData("MenuMUSICA_Click")]
         [InlineData("MenuHazeRemovalBasedonContrastEnhancement_Click")]
         [InlineData("MenuDehazeBasedonBoxFilter_Click")]
         public void RaisesTheFaintLinesContrast(string Handler)
@@ -202,7 +202,7 @@ namespace Demo.Tests
         [InlineData("MenuAdjustBrightnessAndContrast_Click")] [InlineData("Median_Click")] [InlineData("MenuMotionBlur_Click")]
         [InlineData("MenuZoomBlur_Click")] [InlineData("MenuSmartBlur_Click")] [InlineData("MenuTVDenoising_Click")]
         [InlineData("MenuDustAndScratches_Click")] [InlineData("MenuWaveletDenoise_Click")] [InlineData("MenuMedianSharpen_Click")]
-        [InlineData("MenuEmphasize_Click")] [InlineData("MUSCIA_Click")] [InlineData("MenuIlluminateImage_Click")]
+        [InlineData("MenuEmphasize_Click")] [InlineData("MenuMUSICA_Click")] [InlineData("MenuIlluminateImage_Click")]
         [InlineData("MenuHazeRemovalBasedonContrastEnhancement_Click")] [InlineData("MenuDehazeBasedonBoxFilter_Click")]
         [InlineData("MenuRemoveOutliers_Click")] [InlineData("MenuPhotoCopy_Click")] [InlineData("MenuRangeFilter_Click")]
         [InlineData("MenuEntropy_Click")] [InlineData("MenuDualThreshold_Click")] [InlineData("MenuMajority_Click")]

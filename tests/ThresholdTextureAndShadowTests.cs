@@ -56,7 +56,7 @@ namespace Demo.Tests
         [Fact]
         public void ShadowLiftRaisesDarkPixelsInOrder()
         {
-            Canvas Result = RunMenu("MenuShadowAndHighlight_Click_1", MakeImage(16, 16, 1, (X, Y, C) => 10 + 3 * X));
+            Canvas Result = RunMenu("MenuShadowAndHighlight_Click", MakeImage(16, 16, 1, (X, Y, C) => 10 + 3 * X));
             UI(() =>
             {
                 for (int X = 0; X < 16; X++) Assert.True(Pixel(Result, X, 8) > 10 + 3 * X);
@@ -68,7 +68,7 @@ namespace Demo.Tests
         [InlineData("MenuLawsTextureFilter_Click")]
         [InlineData("MenuDynamicThreshold_Click")]
         [InlineData("MenuVarLocalThresholding_Click")]
-        [InlineData("MenuShadowAndHighlight_Click_1")]
+        [InlineData("MenuShadowAndHighlight_Click")]
         public void CancelRestoresTheOriginal(string Handler)
         {
             UI(() =>

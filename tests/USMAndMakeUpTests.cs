@@ -87,8 +87,8 @@ namespace Demo.Tests
         [InlineData("MenuEnhancedCLAHE_Click", "ChkImproved=0", 1)]
         [InlineData("MenuIM_LSD_SSE_Click", "", 3)]
         [InlineData("MenuIM_LSD_SSE_Click", "ChkImproved=0;OptPureC=1", 1)]
-        [InlineData("toolStripMenuItem1_Click", "", 3)]
-        [InlineData("toolStripMenuItem1_Click", "ChkTexture=1", 1)]
+        [InlineData("MenuLocalLaplacian_Click", "", 3)]
+        [InlineData("MenuLocalLaplacian_Click", "ChkTexture=1", 1)]
         [InlineData("MenuHighFrequencyEmphasizeFilter_Click", "DenoiseLevelUpDown=10", 4)]
         public void EnhancersRaiseLowContrast(string Handler, string Settings, int Channel)
         {
