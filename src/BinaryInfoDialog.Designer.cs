@@ -163,7 +163,7 @@ namespace Demo
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "BinaryInfoDialog";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AdjustShadowAndHighlight_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.BinaryInfoDialog_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.GuidedFilterDialog_FormClosed);
             this.Load += new System.EventHandler(this.GuidedFilterDialog_Load);
             this.groupBox.ResumeLayout(false);

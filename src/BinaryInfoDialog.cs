@@ -102,7 +102,7 @@ namespace Demo
             canvas.Refresh();
         }
 
-        private unsafe void AdjustShadowAndHighlight_FormClosing(object sender, FormClosingEventArgs e)
+        private unsafe void BinaryInfoDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Any close other than OK restores the snapshot, including closing by the title bar.
             if (DialogResult != DialogResult.OK)

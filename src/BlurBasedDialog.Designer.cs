@@ -331,7 +331,7 @@ namespace Demo
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "BlurBasedDialog";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AdjustShadowAndHighlight_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.BlurBasedDialog_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.GuidedFilterDialog_FormClosed);
             this.Load += new System.EventHandler(this.GuidedFilterDialog_Load);
             this.groupBox.ResumeLayout(false);

@@ -2248,7 +2248,7 @@ namespace Demo
             canvas.Refresh();
         }
 
-        private unsafe void AdjustShadowAndHighlight_FormClosing(object sender, FormClosingEventArgs e)
+        private unsafe void BlurBasedDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Any close other than OK (Cancel, the title-bar close button) discards the preview.
             // After OK the filtered data stays in the canvas.

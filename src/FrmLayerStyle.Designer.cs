@@ -64,7 +64,7 @@ namespace Demo
             this.label15 = new System.Windows.Forms.Label();
             this.Size_MB = new System.Windows.Forms.NumericUpDown();
             this.label16 = new System.Windows.Forms.Label();
-            this.Opaicty_MB = new System.Windows.Forms.NumericUpDown();
+            this.Opacity_MB = new System.Windows.Forms.NumericUpDown();
             this.label19 = new System.Windows.Forms.Label();
             this.CmbBlendMode_MB = new System.Windows.Forms.ComboBox();
             this.label20 = new System.Windows.Forms.Label();
@@ -96,7 +96,7 @@ namespace Demo
             this.label17 = new System.Windows.Forms.Label();
             this.TB_Opaciyt_NYY = new System.Windows.Forms.TrackBar();
             this.label6 = new System.Windows.Forms.Label();
-            this.Opaicty_NYY = new System.Windows.Forms.NumericUpDown();
+            this.Opacity_NYY = new System.Windows.Forms.NumericUpDown();
             this.label5 = new System.Windows.Forms.Label();
             this.PicColor_NYY = new System.Windows.Forms.PictureBox();
             this.CmbBlendMode_NYY = new System.Windows.Forms.ComboBox();
@@ -236,7 +236,7 @@ namespace Demo
             ((System.ComponentModel.ISupportInitialize)(this.TB_Opaciyt_MB)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.TB_Size_MB)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.Size_MB)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.Opaicty_MB)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.Opacity_MB)).BeginInit();
             this.GP_MB_TC.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.PicColor_MB)).BeginInit();
             this.GP_NYY_JG.SuspendLayout();
@@ -251,7 +251,7 @@ namespace Demo
             ((System.ComponentModel.ISupportInitialize)(this.Angle_NYY)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.TB_Angle_NYY)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.TB_Opaciyt_NYY)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.Opaicty_NYY)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.Opacity_NYY)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.PicColor_NYY)).BeginInit();
             this.GP_GZ.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.Size_GZ)).BeginInit();
@@ -500,7 +500,7 @@ namespace Demo
             this.GP_MB_JG.Controls.Add(this.label15);
             this.GP_MB_JG.Controls.Add(this.Size_MB);
             this.GP_MB_JG.Controls.Add(this.label16);
-            this.GP_MB_JG.Controls.Add(this.Opaicty_MB);
+            this.GP_MB_JG.Controls.Add(this.Opacity_MB);
             this.GP_MB_JG.Controls.Add(this.label19);
             this.GP_MB_JG.Controls.Add(this.CmbBlendMode_MB);
             this.GP_MB_JG.Controls.Add(this.label20);
@@ -735,18 +735,18 @@ namespace Demo
             this.label16.TabIndex = 49;
             this.label16.Text = "大小：";
             // 
-            // Opaicty_MB
+            // Opacity_MB
             // 
-            this.Opaicty_MB.Location = new System.Drawing.Point(190, 117);
-            this.Opaicty_MB.Name = "Opaicty_MB";
-            this.Opaicty_MB.Size = new System.Drawing.Size(65, 21);
-            this.Opaicty_MB.TabIndex = 44;
-            this.Opaicty_MB.Value = new decimal(new int[] {
+            this.Opacity_MB.Location = new System.Drawing.Point(190, 117);
+            this.Opacity_MB.Name = "Opacity_MB";
+            this.Opacity_MB.Size = new System.Drawing.Size(65, 21);
+            this.Opacity_MB.TabIndex = 44;
+            this.Opacity_MB.Value = new decimal(new int[] {
             75,
             0,
             0,
             0});
-            this.Opaicty_MB.ValueChanged += new System.EventHandler(this.Opaicty_MB_ValueChanged);
+            this.Opacity_MB.ValueChanged += new System.EventHandler(this.Opacity_MB_ValueChanged);
             // 
             // label19
             // 
@@ -875,7 +875,7 @@ namespace Demo
             this.GP_NYY_JG.Controls.Add(this.label17);
             this.GP_NYY_JG.Controls.Add(this.TB_Opaciyt_NYY);
             this.GP_NYY_JG.Controls.Add(this.label6);
-            this.GP_NYY_JG.Controls.Add(this.Opaicty_NYY);
+            this.GP_NYY_JG.Controls.Add(this.Opacity_NYY);
             this.GP_NYY_JG.Controls.Add(this.label5);
             this.GP_NYY_JG.Controls.Add(this.PicColor_NYY);
             this.GP_NYY_JG.Controls.Add(this.CmbBlendMode_NYY);
@@ -1154,18 +1154,18 @@ namespace Demo
             this.label6.TabIndex = 66;
             this.label6.Text = "%";
             // 
-            // Opaicty_NYY
+            // Opacity_NYY
             // 
-            this.Opaicty_NYY.Location = new System.Drawing.Point(202, 56);
-            this.Opaicty_NYY.Name = "Opaicty_NYY";
-            this.Opaicty_NYY.Size = new System.Drawing.Size(65, 21);
-            this.Opaicty_NYY.TabIndex = 47;
-            this.Opaicty_NYY.Value = new decimal(new int[] {
+            this.Opacity_NYY.Location = new System.Drawing.Point(202, 56);
+            this.Opacity_NYY.Name = "Opacity_NYY";
+            this.Opacity_NYY.Size = new System.Drawing.Size(65, 21);
+            this.Opacity_NYY.TabIndex = 47;
+            this.Opacity_NYY.Value = new decimal(new int[] {
             75,
             0,
             0,
             0});
-            this.Opaicty_NYY.ValueChanged += new System.EventHandler(this.Opaicty_NYY_ValueChanged);
+            this.Opacity_NYY.ValueChanged += new System.EventHandler(this.Opacity_NYY_ValueChanged);
             // 
             // label5
             // 
@@ -2095,7 +2095,7 @@ namespace Demo
             0,
             0,
             0});
-            this.Zoom_TA.ValueChanged += new System.EventHandler(this._Zoom_TA_ValueChanged);
+            this.Zoom_TA.ValueChanged += new System.EventHandler(this.Zoom_TA_ValueChanged);
             // 
             // TB_Zoom_TA
             // 
@@ -3026,7 +3026,7 @@ namespace Demo
             ((System.ComponentModel.ISupportInitialize)(this.TB_Opaciyt_MB)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.TB_Size_MB)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.Size_MB)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.Opaicty_MB)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.Opacity_MB)).EndInit();
             this.GP_MB_TC.ResumeLayout(false);
             this.GP_MB_TC.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.PicColor_MB)).EndInit();
@@ -3043,7 +3043,7 @@ namespace Demo
             ((System.ComponentModel.ISupportInitialize)(this.Angle_NYY)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.TB_Angle_NYY)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.TB_Opaciyt_NYY)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.Opaicty_NYY)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.Opacity_NYY)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.PicColor_NYY)).EndInit();
             this.GP_GZ.ResumeLayout(false);
             this.GP_GZ.PerformLayout();
@@ -3141,7 +3141,7 @@ namespace Demo
         private System.Windows.Forms.Label label15;
         private System.Windows.Forms.NumericUpDown Size_MB;
         private System.Windows.Forms.Label label16;
-        private System.Windows.Forms.NumericUpDown Opaicty_MB;
+        private System.Windows.Forms.NumericUpDown Opacity_MB;
         private System.Windows.Forms.Label label19;
         private System.Windows.Forms.ComboBox CmbBlendMode_MB;
         private System.Windows.Forms.Label label20;
@@ -3170,7 +3170,7 @@ namespace Demo
         private System.Windows.Forms.Label label17;
         private System.Windows.Forms.TrackBar TB_Opaciyt_NYY;
         private System.Windows.Forms.Label label6;
-        private System.Windows.Forms.NumericUpDown Opaicty_NYY;
+        private System.Windows.Forms.NumericUpDown Opacity_NYY;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.PictureBox PicColor_NYY;
         private System.Windows.Forms.ComboBox CmbBlendMode_NYY;

@@ -455,7 +455,7 @@ namespace Demo
                 if (this.Chk_NYY.Checked)
                 {
                     IM_GetCurveTable(this.CmbContour_NYY.SelectedIndex, Table);
-                    IM_InnerShadow((byte*)canvas.ImageData, (byte*)canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_NYY.SelectedIndex, (int)this.Opaicty_NYY.Value, PicColor_NYY.BackColor.B, PicColor_NYY.BackColor.G, PicColor_NYY.BackColor.R, (int)this.Angle_NYY.Value, (int)this.Distance_NYY.Value, (int)this.Choke_NYY.Value, (int)this.Size_NYY.Value, (int)this.Noise_NYY.Value, Table);
+                    IM_InnerShadow((byte*)canvas.ImageData, (byte*)canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_NYY.SelectedIndex, (int)this.Opacity_NYY.Value, PicColor_NYY.BackColor.B, PicColor_NYY.BackColor.G, PicColor_NYY.BackColor.R, (int)this.Angle_NYY.Value, (int)this.Distance_NYY.Value, (int)this.Choke_NYY.Value, (int)this.Size_NYY.Value, (int)this.Noise_NYY.Value, Table);
                 }
 
                 if (this.CHK_MB.Checked)
@@ -464,7 +464,7 @@ namespace Demo
                     // Softening and noise are read from the track bars, not the number boxes. The
                     // number boxes are kept in step through their handlers. Edge is 0 when the
                     // edge radio is checked and 1 otherwise.
-                    IM_Stroke((byte*)canvas.ImageData, (byte*)canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_MB.SelectedIndex, (int)this.Opaicty_MB.Value, PicColor_MB.BackColor.B, PicColor_MB.BackColor.G, PicColor_MB.BackColor.R, (int)this.Size_MB.Value, this.CmbPos_MB.SelectedIndex, TB_Soft_MB.Value, Rad_Edge_MB.Checked ? 0 : 1, TB_Noise_MB.Value, Table);
+                    IM_Stroke((byte*)canvas.ImageData, (byte*)canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_MB.SelectedIndex, (int)this.Opacity_MB.Value, PicColor_MB.BackColor.B, PicColor_MB.BackColor.G, PicColor_MB.BackColor.R, (int)this.Size_MB.Value, this.CmbPos_MB.SelectedIndex, TB_Soft_MB.Value, Rad_Edge_MB.Checked ? 0 : 1, TB_Noise_MB.Value, Table);
                 }
 
                 if (this.Chk_XMFD.Checked)
@@ -533,7 +533,7 @@ namespace Demo
 
         private void TB_Opaciyt_MB_Scroll(object sender, EventArgs e)
         {
-            this.Opaicty_MB.Value = this.TB_Opaciyt_MB.Value;
+            this.Opacity_MB.Value = this.TB_Opaciyt_MB.Value;
             UpdateImage();
         }
 
@@ -541,7 +541,7 @@ namespace Demo
         /// This handler only refreshes the preview; unlike its siblings it does not move
         /// TB_Opaciyt_MB.
         /// </summary>
-        private void Opaicty_MB_ValueChanged(object sender, EventArgs e)
+        private void Opacity_MB_ValueChanged(object sender, EventArgs e)
         {
             UpdateImage();
         }
@@ -662,13 +662,13 @@ namespace Demo
 
         private void TB_Opaciyt_NYY_Scroll(object sender, EventArgs e)
         {
-            this.Opaicty_NYY.Value = this.TB_Opaciyt_NYY.Value;
+            this.Opacity_NYY.Value = this.TB_Opaciyt_NYY.Value;
             UpdateImage();
         }
 
-        private void Opaicty_NYY_ValueChanged(object sender, EventArgs e)
+        private void Opacity_NYY_ValueChanged(object sender, EventArgs e)
         {
-            this.TB_Opaciyt_NYY.Value = (int)this.Opaicty_NYY.Value;
+            this.TB_Opaciyt_NYY.Value = (int)this.Opacity_NYY.Value;
             UpdateImage();
         }
 
@@ -866,7 +866,7 @@ namespace Demo
         /// The leading underscore matches the name wired up in the designer. Renaming it means
         /// updating that hookup too.
         /// </summary>
-        private void _Zoom_TA_ValueChanged(object sender, EventArgs e)
+        private void Zoom_TA_ValueChanged(object sender, EventArgs e)
         {
             TB_Zoom_TA.Value = (int)Zoom_TA.Value;
             UpdateImage();

@@ -791,7 +791,7 @@ namespace Demo
         /// restoring the snapshot. The snapshot is then freed in every case, so Clone must not be
         /// used after the form closes.
         /// </summary>
-        private unsafe void AdjustShadowAndHighlight_FormClosing(object sender, FormClosingEventArgs e)
+        private unsafe void GuidedFilterDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (this.DialogResult != DialogResult.OK)
             {
@@ -1728,7 +1728,7 @@ namespace Demo
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "GuidedFilter";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AdjustShadowAndHighlight_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.GuidedFilterDialog_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(GuidedFilterDialog_FormClosed);
             this.Load += new System.EventHandler(this.GuidedFilterDialog_Load);
             this.groupBox.ResumeLayout(false);

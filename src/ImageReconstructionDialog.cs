@@ -228,7 +228,7 @@ namespace Demo
             canvas.Refresh();
         }
 
-        private unsafe void AdjustShadowAndHighlight_FormClosing(object sender, FormClosingEventArgs e)
+        private unsafe void ImageReconstructionDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Only OK keeps the result in the canvas. Any other way of closing rolls the canvas
             // back first.
@@ -507,7 +507,7 @@ namespace Demo
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "滤波器";
-            this.FormClosing += new FormClosingEventHandler(this.AdjustShadowAndHighlight_FormClosing);
+            this.FormClosing += new FormClosingEventHandler(this.ImageReconstructionDialog_FormClosing);
             this.FormClosed += new FormClosedEventHandler(this.GuidedFilterDialog_FormClosed);
             this.Load += new EventHandler(this.GuidedFilterDialog_Load);
             this.groupBox.ResumeLayout(false);

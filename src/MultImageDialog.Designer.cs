@@ -220,7 +220,7 @@ namespace Demo
             LblS.Size = new System.Drawing.Size(53,18);
             LblS.TabIndex = 22;
             LblS.Text = "Sigma";
-            LblS.Click += new System.EventHandler(label4_Click);
+            LblS.Click += new System.EventHandler(LblS_Click);
             // 
             // CmdFeature
             // 
@@ -353,7 +353,7 @@ namespace Demo
             ShowInTaskbar = false;
             StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             Text = "多图混合";
-            FormClosing += new System.Windows.Forms.FormClosingEventHandler(AdjustShadowAndHighlight_FormClosing);
+            FormClosing += new System.Windows.Forms.FormClosingEventHandler(MultImageDialog_FormClosing);
             FormClosed += new System.Windows.Forms.FormClosedEventHandler(GuidedFilterDialog_FormClosed);
             Load += new System.EventHandler(GuidedFilterDialog_Load);
             groupBox.ResumeLayout(false);

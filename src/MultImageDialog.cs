@@ -383,7 +383,7 @@ namespace Demo
             canvas.Refresh();
         }
 
-        private unsafe void AdjustShadowAndHighlight_FormClosing(object sender, FormClosingEventArgs e)
+        private unsafe void MultImageDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Only an OK close keeps the computed result in the canvas. Every other close puts the
             // original back first.
@@ -518,7 +518,7 @@ namespace Demo
             UpdateCanvas();
         }
 
-        void label4_Click(object sender, EventArgs e)
+        void LblS_Click(object sender, EventArgs e)
         {
 
         }

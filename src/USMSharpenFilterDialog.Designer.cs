@@ -323,7 +323,7 @@ namespace Demo
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "USM";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AdjustShadowAndHighlight_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.USMSharpenFilterDialog_FormClosing);
             this.Load += new System.EventHandler(this.USMSharpenFilterDialog_Load);
             this.groupBox.ResumeLayout(false);
             this.groupBox.PerformLayout();

@@ -283,7 +283,7 @@ namespace Demo
         /// result other than OK puts the original pixels back, so a cancelled dialog leaves the
         /// canvas as it was.
         /// </summary>
-        unsafe void AdjustShadowAndHighlight_FormClosing(object sender, FormClosingEventArgs e)
+        unsafe void USMSharpenFilterDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (this.DialogResult != DialogResult.OK)
             {
