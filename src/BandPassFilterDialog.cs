@@ -58,15 +58,15 @@ namespace Demo
                     // Filters from the saved copy straight into the canvas buffer, so the canvas
                     // always shows one pass over the original. The combo index 0, 1 or 2 is passed
                     // as the stripe mode.
-                    IM_BandPassFilter(Clone, this.canvas.ImageData, this.canvas.Image.Width, this.canvas.Image.Height, (int)this.canvas.Stride, Sigma.Value, High.Value, CmbStripes.SelectedIndex, C.Value);
+                    IM_BandPassFilter(Clone, this.canvas.ImageData, this.canvas.Image.Width, this.canvas.Image.Height, this.canvas.Stride, Sigma.Value, High.Value, CmbStripes.SelectedIndex, C.Value);
                     stopwatch.Stop();
 
                     float psnr = 0; float mse = 0; float mutual = 0;
                     // The quality figures compare the original against the filtered result just
                     // written.
-                    IM_GetPSNR(Clone, this.canvas.ImageData, this.canvas.Image.Width, this.canvas.Image.Height, (int)this.canvas.Stride, out psnr);
-                    IM_GetSumSquareError(Clone, this.canvas.ImageData, this.canvas.Image.Width, this.canvas.Image.Height, (int)this.canvas.Stride, out mse);
-                    IM_GetMutualInfo(Clone, this.canvas.ImageData, this.canvas.Image.Width, this.canvas.Image.Height, (int)this.canvas.Stride, out mutual);
+                    IM_GetPSNR(Clone, this.canvas.ImageData, this.canvas.Image.Width, this.canvas.Image.Height, this.canvas.Stride, out psnr);
+                    IM_GetSumSquareError(Clone, this.canvas.ImageData, this.canvas.Image.Width, this.canvas.Image.Height, this.canvas.Stride, out mse);
+                    IM_GetMutualInfo(Clone, this.canvas.ImageData, this.canvas.Image.Width, this.canvas.Image.Height, this.canvas.Stride, out mutual);
                     TimeUse.Text = "计算用时: " + stopwatch.ElapsedMilliseconds.ToString() + "ms" + "/  PSNR: " + psnr.ToString() + "/  MSE:" + mse.ToString() + "/  Mutual:" + mutual.ToString();
                 }
             }

@@ -75,7 +75,7 @@ namespace Demo
             Stride = canvas.Image.Width * 4;
             // Height*Stride bytes, for example 640x480 gives 480*2560 = 1228800.
             Clone = (byte*)System.Runtime.InteropServices.Marshal.AllocHGlobal(canvas.Image.Height * Stride);
-            CopyMemory(Clone, (byte*)Parent.ImageData, canvas.Image.Height * Stride);
+            CopyMemory(Clone, Parent.ImageData, canvas.Image.Height * Stride);
             Busy = true;
             // The designer layout is far larger than this. The runtime size shows only the effect
             // list and one settings panel, which each checkbox handler moves to (6,30).
@@ -97,7 +97,7 @@ namespace Demo
         private unsafe void CmdCancel_Click(object sender, EventArgs e)
         {
             if (Clone == null) return;
-            CopyMemory((byte*)canvas.ImageData, Clone, canvas.Image.Height * Stride);
+            CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
             canvas.Refresh();
         }
 
@@ -151,7 +151,7 @@ namespace Demo
         {
             if (this.DialogResult != DialogResult.OK)
             {
-                CopyMemory((byte*)canvas.ImageData, Clone, canvas.Image.Height * Stride);
+                CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
                 canvas.Refresh();
             }
             // Frees the snapshot whether or not the dialog was accepted.
@@ -403,7 +403,7 @@ namespace Demo
 
                 // Each pass starts from the snapshot. The effects below then read and write the
                 // canvas buffer in place, since Src and Dest are the same pointer.
-                CopyMemory((byte*)canvas.ImageData, Clone, canvas.Image.Height * canvas.Image.Width * 4);
+                CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * canvas.Image.Width * 4);
                 // A single 256-entry curve table is shared by the effects that take a contour.
                 // Each of them refills it with IM_GetCurveTable just before its own call, so a
                 // stale curve never carries over.
@@ -417,7 +417,7 @@ namespace Demo
                     IM_GetCurveTable(this.CmbContour_TY.SelectedIndex, Table);
                     // Colours go out in B, G, R order. Angle is an int here and widens to the
                     // float parameter, so fractional degrees are never passed.
-                    IM_DropShadow((byte*)canvas.ImageData, (byte*)canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_TY.SelectedIndex, (int)(this.Opacity_TY.Value), PicColor_TY.BackColor.B, PicColor_TY.BackColor.G, PicColor_TY.BackColor.R, (int)this.Angle_TY.Value, (int)this.Distance_TY.Value, (int)this.Choke_TY.Value, (int)this.Size_TY.Value, (int)this.Noise_TY.Value, Table);
+                    IM_DropShadow(canvas.ImageData, canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_TY.SelectedIndex, (int)(this.Opacity_TY.Value), PicColor_TY.BackColor.B, PicColor_TY.BackColor.G, PicColor_TY.BackColor.R, (int)this.Angle_TY.Value, (int)this.Distance_TY.Value, (int)this.Choke_TY.Value, (int)this.Size_TY.Value, (int)this.Noise_TY.Value, Table);
                 }
 
                 if (this.Chk_TADJ.Checked)
@@ -427,7 +427,7 @@ namespace Demo
                     // view.
                     Bitmap Pattern = (Bitmap)this.PicPattern_TA.Image;
                     BitmapData Data = Pattern.LockBits(new Rectangle(0, 0, Pattern.Width, Pattern.Height), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
-                    IM_FillWithPattern((byte*)canvas.ImageData, (byte*)canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_TA.SelectedIndex, (int)this.Opacity_TA.Value, (byte*)Data.Scan0.ToPointer(), Data.Width, Data.Height, Data.Stride, (int)this.Zoom_TA.Value);
+                    IM_FillWithPattern(canvas.ImageData, canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_TA.SelectedIndex, (int)this.Opacity_TA.Value, (byte*)Data.Scan0.ToPointer(), Data.Width, Data.Height, Data.Stride, (int)this.Zoom_TA.Value);
                     // The pattern must be unlocked again, or the PictureBox can no longer paint or
                     // replace the image.
                     Pattern.UnlockBits(Data);
@@ -437,25 +437,25 @@ namespace Demo
                 {
                     // The fixed false goes to the Dither parameter. CmbGradient_JB's index picks
                     // the preset, and the style index picks the gradient style.
-                    IM_FillWithGradient((byte*)canvas.ImageData, (byte*)canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_JB.SelectedIndex, (int)this.Opacity_JB.Value, (int)this.Angle_JB.Value, (int)this.Zoom_JB.Value, this.ChkInvert_JB.Checked, false, this.ChkSoften.Checked, this.CmbGradientStyle_JB.SelectedIndex, this.CmbGradient_JB.SelectedIndex);
+                    IM_FillWithGradient(canvas.ImageData, canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_JB.SelectedIndex, (int)this.Opacity_JB.Value, (int)this.Angle_JB.Value, (int)this.Zoom_JB.Value, this.ChkInvert_JB.Checked, false, this.ChkSoften.Checked, this.CmbGradientStyle_JB.SelectedIndex, this.CmbGradient_JB.SelectedIndex);
                 }
 
                 if (this.Chk_YSDJ.Checked)
                 {
-                    IM_FillWithColor((byte*)canvas.ImageData, (byte*)canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_YS.SelectedIndex, (int)this.Opacity_YS.Value, PicColor_YS.BackColor.B, PicColor_YS.BackColor.G, PicColor_YS.BackColor.R);
+                    IM_FillWithColor(canvas.ImageData, canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_YS.SelectedIndex, (int)this.Opacity_YS.Value, PicColor_YS.BackColor.B, PicColor_YS.BackColor.G, PicColor_YS.BackColor.R);
                 }
 
                 if (this.Chk_GZ.Checked)
                 {
                     IM_GetCurveTable(this.CmbContour_GZ.SelectedIndex, Table);
                     // The native call takes Invert as an int, so the checkbox is mapped to 1 or 0.
-                    IM_Gloss((byte*)canvas.ImageData, (byte*)canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_GZ.SelectedIndex, (int)this.Opacity_GZ.Value, PicColor_GZ.BackColor.B, PicColor_GZ.BackColor.G, PicColor_GZ.BackColor.R, (int)this.Angle_GZ.Value, (int)this.Distance_GZ.Value, (int)this.Size_GZ.Value, this.ChkInvert_GZ.Checked ? 1 : 0, Table);
+                    IM_Gloss(canvas.ImageData, canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_GZ.SelectedIndex, (int)this.Opacity_GZ.Value, PicColor_GZ.BackColor.B, PicColor_GZ.BackColor.G, PicColor_GZ.BackColor.R, (int)this.Angle_GZ.Value, (int)this.Distance_GZ.Value, (int)this.Size_GZ.Value, this.ChkInvert_GZ.Checked ? 1 : 0, Table);
                 }
 
                 if (this.Chk_NYY.Checked)
                 {
                     IM_GetCurveTable(this.CmbContour_NYY.SelectedIndex, Table);
-                    IM_InnerShadow((byte*)canvas.ImageData, (byte*)canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_NYY.SelectedIndex, (int)this.Opacity_NYY.Value, PicColor_NYY.BackColor.B, PicColor_NYY.BackColor.G, PicColor_NYY.BackColor.R, (int)this.Angle_NYY.Value, (int)this.Distance_NYY.Value, (int)this.Choke_NYY.Value, (int)this.Size_NYY.Value, (int)this.Noise_NYY.Value, Table);
+                    IM_InnerShadow(canvas.ImageData, canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_NYY.SelectedIndex, (int)this.Opacity_NYY.Value, PicColor_NYY.BackColor.B, PicColor_NYY.BackColor.G, PicColor_NYY.BackColor.R, (int)this.Angle_NYY.Value, (int)this.Distance_NYY.Value, (int)this.Choke_NYY.Value, (int)this.Size_NYY.Value, (int)this.Noise_NYY.Value, Table);
                 }
 
                 if (this.CHK_MB.Checked)
@@ -464,7 +464,7 @@ namespace Demo
                     // Softening and noise are read from the track bars, not the number boxes. The
                     // number boxes are kept in step through their handlers. Edge is 0 when the
                     // edge radio is checked and 1 otherwise.
-                    IM_Stroke((byte*)canvas.ImageData, (byte*)canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_MB.SelectedIndex, (int)this.Opacity_MB.Value, PicColor_MB.BackColor.B, PicColor_MB.BackColor.G, PicColor_MB.BackColor.R, (int)this.Size_MB.Value, this.CmbPos_MB.SelectedIndex, TB_Soft_MB.Value, Rad_Edge_MB.Checked ? 0 : 1, TB_Noise_MB.Value, Table);
+                    IM_Stroke(canvas.ImageData, canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, this.CmbBlendMode_MB.SelectedIndex, (int)this.Opacity_MB.Value, PicColor_MB.BackColor.B, PicColor_MB.BackColor.G, PicColor_MB.BackColor.R, (int)this.Size_MB.Value, this.CmbPos_MB.SelectedIndex, TB_Soft_MB.Value, Rad_Edge_MB.Checked ? 0 : 1, TB_Noise_MB.Value, Table);
                 }
 
                 if (this.Chk_XMFD.Checked)
@@ -472,7 +472,7 @@ namespace Demo
                     // Angle and height are cast to float because the native signature declares the
                     // light angle and elevation as floats. Highlight and shadow each carry their
                     // own blend mode, opacity and B, G, R colour.
-                    IM_BevelAndEmboss((byte*)canvas.ImageData, (byte*)canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, (int)Size_XMFD.Value, (int)SoftenSize_XMFD.Value, (float)Angle_XMFD.Value, (float)Height_XMFD.Value, (int)Depth_XMFD.Value, CmbBlendMode_XMFD_H.SelectedIndex, (int)Opacity_XMFD_H.Value, PicHighlight_XMFD.BackColor.B, PicHighlight_XMFD.BackColor.G, PicHighlight_XMFD.BackColor.R, CmbBlendMode_XMFD_S.SelectedIndex, (int)Opacity_XMFD_S.Value, PicShadow_XFMD.BackColor.B, PicShadow_XFMD.BackColor.G, PicShadow_XFMD.BackColor.R);
+                    IM_BevelAndEmboss(canvas.ImageData, canvas.ImageData, Alpha, canvas.Image.Width, canvas.Image.Height, canvas.Image.Width * 4, (int)Size_XMFD.Value, (int)SoftenSize_XMFD.Value, (float)Angle_XMFD.Value, (float)Height_XMFD.Value, (int)Depth_XMFD.Value, CmbBlendMode_XMFD_H.SelectedIndex, (int)Opacity_XMFD_H.Value, PicHighlight_XMFD.BackColor.B, PicHighlight_XMFD.BackColor.G, PicHighlight_XMFD.BackColor.R, CmbBlendMode_XMFD_S.SelectedIndex, (int)Opacity_XMFD_S.Value, PicShadow_XFMD.BackColor.B, PicShadow_XFMD.BackColor.G, PicShadow_XFMD.BackColor.R);
                 }
 
                 // Both scratch buffers are allocated and freed within one call, so nothing is held
@@ -485,7 +485,7 @@ namespace Demo
             }
             else
             {
-                CopyMemory((byte*)canvas.ImageData, Clone, canvas.Image.Height * canvas.Image.Width * 4);
+                CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * canvas.Image.Width * 4);
             }
             // The canvas is repainted on both paths, so switching preview off shows the restored
             // original straight away.

@@ -89,7 +89,7 @@ namespace Demo
             sw.Start();
             // data is the source and the canvas buffer is the destination. The trailing 8 is
             // passed through as given.
-            IM_UltimateErodeSet(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride,8);
+            IM_UltimateErodeSet(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride,8);
             sw.Stop();
             float PSNR = 0;
             float error = 0;
@@ -97,9 +97,9 @@ namespace Demo
             // PSNR, the squared-error figure and mutual information all compare the snapshot with
             // the filtered canvas. They must run after the filter and before the snapshot is
             // freed.
-            IM_GetPSNR(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
-            IM_GetSumSquareError(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
-            IM_GetMutualInfo(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
+            IM_GetPSNR(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
+            IM_GetSumSquareError(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
+            IM_GetMutualInfo(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
             TimeUse.Text = "计算用时: " + sw.ElapsedMilliseconds.ToString() + "ms/  PSNR: " + PSNR.ToString() + "/  MSE:" + error.ToString() + "/  Mutual:" + Mutual.ToString();
             // This is the last use of data. Moving the free above the measurement calls would
             // leave them reading released memory.
@@ -241,14 +241,14 @@ namespace Demo
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
-            IM_Arithmetic_Sqrt_Image(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
+            IM_Arithmetic_Sqrt_Image(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
             sw.Stop();
             float PSNR = 0;
             float error = 0;
             float Mutual = 0;
-            IM_GetPSNR(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
-            IM_GetSumSquareError(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
-            IM_GetMutualInfo(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
+            IM_GetPSNR(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
+            IM_GetSumSquareError(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
+            IM_GetMutualInfo(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
             TimeUse.Text = "计算用时: " + sw.ElapsedMilliseconds.ToString() + "ms/  PSNR: " + PSNR.ToString() + "/  MSE:" + error.ToString() + "/  Mutual:" + Mutual.ToString();
             Marshal.FreeHGlobal((IntPtr)data);
             MainCanvas.Refresh();
@@ -311,14 +311,14 @@ namespace Demo
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
-            IM_Arithmetic_Log_Image(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
+            IM_Arithmetic_Log_Image(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
             sw.Stop();
             float PSNR = 0;
             float error = 0;
             float Mutual = 0;
-            IM_GetPSNR(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
-            IM_GetSumSquareError(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
-            IM_GetMutualInfo(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
+            IM_GetPSNR(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
+            IM_GetSumSquareError(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
+            IM_GetMutualInfo(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
             TimeUse.Text = "计算用时: " + sw.ElapsedMilliseconds.ToString() + "ms/  PSNR: " + PSNR.ToString() + "/  MSE:" + error.ToString() + "/  Mutual:" + Mutual.ToString();
             Marshal.FreeHGlobal((IntPtr)data);
             MainCanvas.Refresh();
@@ -361,14 +361,14 @@ namespace Demo
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
-            IM_Bandpass(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
+            IM_Bandpass(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
             sw.Stop();
             float PSNR = 0;
             float error = 0;
             float Mutual = 0;
-            IM_GetPSNR(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
-            IM_GetSumSquareError(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
-            IM_GetMutualInfo(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
+            IM_GetPSNR(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
+            IM_GetSumSquareError(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
+            IM_GetMutualInfo(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
             TimeUse.Text = "计算用时: " + sw.ElapsedMilliseconds.ToString() + "ms/  PSNR: " + PSNR.ToString() + "/  MSE:" + error.ToString() + "/  Mutual:" + Mutual.ToString();
             Marshal.FreeHGlobal((IntPtr)data);
             MainCanvas.Refresh();
@@ -420,14 +420,14 @@ namespace Demo
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
-            IM_Edge_Robinson(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
+            IM_Edge_Robinson(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
             sw.Stop();
             float PSNR = 0;
             float error = 0;
             float Mutual = 0;
-            IM_GetPSNR(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
-            IM_GetSumSquareError(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
-            IM_GetMutualInfo(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
+            IM_GetPSNR(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
+            IM_GetSumSquareError(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
+            IM_GetMutualInfo(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
             TimeUse.Text = "计算用时: " + sw.ElapsedMilliseconds.ToString() + "ms/  PSNR: " + PSNR.ToString() + "/  MSE:" + error.ToString() + "/  Mutual:" + Mutual.ToString();
             Marshal.FreeHGlobal((IntPtr)data);
             MainCanvas.Refresh();
@@ -449,14 +449,14 @@ namespace Demo
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
-            IM_Edge_Kirsch(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
+            IM_Edge_Kirsch(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
             sw.Stop();
             float PSNR = 0;
             float error = 0;
             float Mutual = 0;
-            IM_GetPSNR(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
-            IM_GetSumSquareError(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
-            IM_GetMutualInfo(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
+            IM_GetPSNR(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
+            IM_GetSumSquareError(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
+            IM_GetMutualInfo(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
             TimeUse.Text = "计算用时: " + sw.ElapsedMilliseconds.ToString() + "ms/  PSNR: " + PSNR.ToString() + "/  MSE:" + error.ToString() + "/  Mutual:" + Mutual.ToString();
             Marshal.FreeHGlobal((IntPtr)data);
             MainCanvas.Refresh();
@@ -477,14 +477,14 @@ namespace Demo
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
-            IM_Edge_Frei_Chen(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
+            IM_Edge_Frei_Chen(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
             sw.Stop();
             float PSNR = 0;
             float error = 0;
             float Mutual = 0;
-            IM_GetPSNR(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
-            IM_GetSumSquareError(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
-            IM_GetMutualInfo(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
+            IM_GetPSNR(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
+            IM_GetSumSquareError(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
+            IM_GetMutualInfo(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
             TimeUse.Text = "计算用时: " + sw.ElapsedMilliseconds.ToString() + "ms/  PSNR: " + PSNR.ToString() + "/  MSE:" + error.ToString() + "/  Mutual:" + Mutual.ToString();
             Marshal.FreeHGlobal((IntPtr)data);
             MainCanvas.Refresh();
@@ -505,14 +505,14 @@ namespace Demo
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
-            IM_Edge_Prewitt(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
+            IM_Edge_Prewitt(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride);
             sw.Stop();
             float PSNR = 0;
             float error = 0;
             float Mutual = 0;
-            IM_GetPSNR(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
-            IM_GetSumSquareError(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
-            IM_GetMutualInfo(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
+            IM_GetPSNR(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
+            IM_GetSumSquareError(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
+            IM_GetMutualInfo(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
             TimeUse.Text = "计算用时: " + sw.ElapsedMilliseconds.ToString() + "ms/  PSNR: " + PSNR.ToString() + "/  MSE:" + error.ToString() + "/  Mutual:" + Mutual.ToString();
             Marshal.FreeHGlobal((IntPtr)data);
             MainCanvas.Refresh();
@@ -558,14 +558,14 @@ namespace Demo
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
-            IM_Wavelet(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride,5);
+            IM_Wavelet(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride,5);
             sw.Stop();
             float PSNR = 0;
             float error = 0;
             float Mutual = 0;
-            IM_GetPSNR(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
-            IM_GetSumSquareError(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
-            IM_GetMutualInfo(data, (byte*)MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
+            IM_GetPSNR(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out PSNR);
+            IM_GetSumSquareError(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out error);
+            IM_GetMutualInfo(data, MainCanvas.ImageData, MainCanvas.Image.Width, MainCanvas.Image.Height, MainCanvas.Stride, out Mutual);
             TimeUse.Text = "计算用时: " + sw.ElapsedMilliseconds.ToString() + "ms/  PSNR: " + PSNR.ToString() + "/  MSE:" + error.ToString() + "/  Mutual:" + Mutual.ToString();
             Marshal.FreeHGlobal((IntPtr)data);
             MainCanvas.Refresh();

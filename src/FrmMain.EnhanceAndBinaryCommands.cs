@@ -29,8 +29,8 @@ namespace Demo
             int stride = MainCanvas.Stride;
             // Both pointers name the same buffer, so the flip runs in place on the canvas's own
             // pixels. No second image is allocated or swapped in.
-            byte* inData = (byte*)MainCanvas.ImageData;
-            byte* outData = (byte*)MainCanvas.ImageData;
+            byte* inData = MainCanvas.ImageData;
+            byte* outData = MainCanvas.ImageData;
 
             // Timing starts just before the native call, so only the flip itself is measured.
             Stopwatch sw = new Stopwatch();

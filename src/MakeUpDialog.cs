@@ -501,14 +501,14 @@ namespace Demo
 								float _Exposure=DenoiseLevel.Value*0.01f;
 								float _Offset=WhitenLevel.Value*0.001f;
 								float _Gamma=TextureLevel.Value*0.01f;
-								IM_Exposure_PureC((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Exposure,_Offset,_Gamma);
+								IM_Exposure_PureC((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Exposure,_Offset,_Gamma);
 							}
 							else if(this.Text.Equals("柔光"))
 							{
 								int _Radius=TextureLevel.Value;
 								int _Brightness=DenoiseLevel.Value;
 								int _Contrast=WhitenLevel.Value;
-								IM_SoftGlow_PureC((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Radius,_Brightness,_Contrast);
+								IM_SoftGlow_PureC((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Radius,_Brightness,_Contrast);
 							}
 						}
 						else if(OptAvx.Checked)
@@ -518,14 +518,14 @@ namespace Demo
 								float _Exposure=DenoiseLevel.Value*0.01f;
 								float _Offset=WhitenLevel.Value*0.001f;
 								float _Gamma=TextureLevel.Value*0.01f;
-								IM_Exposure_AVX((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Exposure,_Offset,_Gamma);
+								IM_Exposure_AVX((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Exposure,_Offset,_Gamma);
 							}
 							else if(this.Text.Equals("柔光"))
 							{
 								int _Radius=TextureLevel.Value;
 								int _Brightness=DenoiseLevel.Value;
 								int _Contrast=WhitenLevel.Value;
-								IM_SoftGlow_AVX((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Radius,_Brightness,_Contrast);
+								IM_SoftGlow_AVX((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Radius,_Brightness,_Contrast);
 							}
 							else if(this.Text.Equals("小波锐化"))
 							{
@@ -533,9 +533,9 @@ namespace Demo
 								int _Amount=WhitenLevel.Value;
 								int _Threshold=TextureLevel.Value;
 								if(ChkStandand.Checked)
-									IM_WaveletSharpen_AVX((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Level,_Amount,_Threshold);
+									IM_WaveletSharpen_AVX((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Level,_Amount,_Threshold);
 								else
-									IM_GaussLaplacianPyramid_Sharpen_AVX((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Level,_Amount,_Threshold);
+									IM_GaussLaplacianPyramid_Sharpen_AVX((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Level,_Amount,_Threshold);
 							}
 						}
 						else if(OptSSE.Checked)
@@ -545,14 +545,14 @@ namespace Demo
 								int _Radius=TextureLevel.Value;
 								int _Brightness=DenoiseLevel.Value;
 								int _Contrast=WhitenLevel.Value;
-								IM_SoftGlow_SSE((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Radius,_Brightness,_Contrast);
+								IM_SoftGlow_SSE((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Radius,_Brightness,_Contrast);
 							}
 							else if(this.Text.Equals("高频强调滤波"))
 							{
 								int _Threshold=DenoiseLevel.Value;
 								int _Base=WhitenLevel.Value;
 								int _Amount=TextureLevel.Value;
-								IM_HighFrequencyEmphasizeFilter((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Threshold,_Base,_Amount);
+								IM_HighFrequencyEmphasizeFilter((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Threshold,_Base,_Amount);
 							}
 							else if(this.Text.Equals("局部拉普拉斯滤波"))
 							{
@@ -562,7 +562,7 @@ namespace Demo
 								float _Sigma		=	TextureLevel.Value*0.01f;
 								bool  _ReduceNosie	=	ChkTexture.Checked;
 								
-								IM_LocalLaplacianFilter((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_SampleLevel,_Amount,_Sigma,_ReduceNosie);
+								IM_LocalLaplacianFilter((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_SampleLevel,_Amount,_Sigma,_ReduceNosie);
 							}
 							else if(this.Text.Equals("纯化背景"))
 							{
@@ -575,7 +575,7 @@ namespace Demo
 								// means the slow path.
 								int _Fast		=	ChkFast.Checked?0:1;
 
-								IM_PureBackGround((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_BlockSize,_Depth,_Contrast,_Colorize,_Standand,_Fast);
+								IM_PureBackGround((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_BlockSize,_Depth,_Contrast,_Colorize,_Standand,_Fast);
 							}
 							else if(this.Text.Equals("小波锐化"))
 							{
@@ -583,16 +583,16 @@ namespace Demo
 								int _Amount=WhitenLevel.Value;
 								int _Threshold=TextureLevel.Value;
 								if(ChkStandand.Checked)
-									IM_WaveletSharpen_SSE((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Level,_Amount,_Threshold);
+									IM_WaveletSharpen_SSE((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Level,_Amount,_Threshold);
 								else
-									IM_GaussLaplacianPyramid_Sharpen_SSE((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Level,_Amount,_Threshold);
+									IM_GaussLaplacianPyramid_Sharpen_SSE((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Level,_Amount,_Threshold);
 							}
 							else if(this.Text.Equals("Hysteresis Threshold"))
 							{
 								int _Low=DenoiseLevel.Value;
 								int _High=WhitenLevel.Value;
 								int _MaxLength=TextureLevel.Value;
-								IM_HysteresisThresholding((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Low,_High,_MaxLength);
+								IM_HysteresisThresholding((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Low,_High,_MaxLength);
 							}
 							else if(this.Text.Equals("Sauvola二值化"))
 							{
@@ -606,7 +606,7 @@ namespace Demo
 								int _Range=0;
 								if(!ChkTexture.Checked)_Range=TextureLevel.Value;
 								else _Range=-1;
-								IM_SauvolaAdaptiveThresholding((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_MaskSize,_Scale,out _Range);
+								IM_SauvolaAdaptiveThresholding((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_MaskSize,_Scale,out _Range);
 								if(ChkTexture.Checked)
 								{
 									// The track bar is set before the UpDown, so the UpDown's
@@ -619,16 +619,16 @@ namespace Demo
 								int _HueI			=	DenoiseLevel.Value;
 								int _SatI			=	WhitenLevel.Value;
 								int _LightI		=	TextureLevel.Value;
-								IM_AdjustHSL((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_HueI,_SatI,_LightI);
+								IM_AdjustHSL((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_HueI,_SatI,_LightI);
 							}
 							else if(this.Text.Equals("浓淡补正"))
-								IM_ShadingCorrection((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,DenoiseLevel.Value,WhitenLevel.Value,TextureLevel.Value,ChkTexture.Checked);
+								IM_ShadingCorrection((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,DenoiseLevel.Value,WhitenLevel.Value,TextureLevel.Value,ChkTexture.Checked);
 							else if(this.Text.Equals("马赛克"))
 							{
 								int _Angle			=	DenoiseLevel.Value;
 								int _BlockX		=	WhitenLevel.Value;
 								int _BlockY		=	TextureLevel.Value;
-								IM_Mosaic((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Angle,_BlockX,_BlockY);
+								IM_Mosaic((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_Angle,_BlockX,_BlockY);
 							}
 							else
 							{
@@ -636,9 +636,9 @@ namespace Demo
 								int _WhiteLevel		=	WhitenLevel.Value;
 								int _TextureLevel	=	TextureLevel.Value;
 								if(!ChkTexture.Checked)
-									IM_MakeUp((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_DenoiseLevel,_WhiteLevel);
+									IM_MakeUp((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_DenoiseLevel,_WhiteLevel);
 								else
-									IM_NewMakeUp((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_DenoiseLevel,_WhiteLevel,_TextureLevel);
+									IM_NewMakeUp((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,_DenoiseLevel,_WhiteLevel,_TextureLevel);
 							}
 						}
 					}
@@ -650,9 +650,9 @@ namespace Demo
 					float _Mutual=0.0f;
 					// The measures compare the original snapshot with the output of the last
 					// iteration.
-					IM_GetPSNR((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out _PSNR);
-					IM_GetSumSquareError((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out _MSE);
-					IM_GetMutualInfo((byte*)Clone,(byte*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out _Mutual);
+					IM_GetPSNR((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out _PSNR);
+					IM_GetSumSquareError((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out _MSE);
+					IM_GetMutualInfo((byte*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out _Mutual);
 					// The elapsed ticks are converted to milliseconds, then divided by the loop
 					// count. For example, 2,000,000 ticks at a frequency of 10,000,000 over 100
 					// loops gives 200 ms / 100 = 2 ms.

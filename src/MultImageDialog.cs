@@ -187,58 +187,58 @@ namespace Demo
                                 { //计算
                                     if(this.Text=="图像绝对值差")
                                     {//处理
-                                        IM_Arithmetic_AbsDiff_Image_PureC((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_AbsDiff_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }else if(this.Text=="图像相除")
                                     {
-                                        IM_Arithmetic_Div_Image_PureC((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Div_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }else if(this.Text=="图像取大")
                                     {//处理
-                                        IM_Arithmetic_Max_Image_PureC((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_Max_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                     else if(this.Text=="图像取小")
                                     {//处理
-                                        IM_Arithmetic_Min_Image_PureC((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_Min_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                     else if(this.Text=="图像相加")
                                     {//处理
-                                        IM_Arithmetic_Add_Image_PureC((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Add_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相减")
                                     {//处理
-                                        IM_Arithmetic_Sub_Image_PureC((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Sub_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相乘")
                                     {//处理
-                                        IM_Arithmetic_Mult_Image_PureC((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Mult_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                 }
                                 else if(OptAvx.Checked)	//AVX优化版
                                 {
                                     if(this.Text=="图像绝对值差")
                                     {//处理
-                                        IM_Arithmetic_AbsDiff_Image_AVX((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_AbsDiff_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }else if(this.Text=="图像相除")
                                     {
-                                        IM_Arithmetic_Div_Image_AVX((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Div_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }else if(this.Text=="图像取大")
                                     {//处理
-                                        IM_Arithmetic_Max_Image_AVX((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_Max_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                     else if(this.Text=="图像取小")
                                     {//处理
-                                        IM_Arithmetic_Min_Image_AVX((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_Min_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                     else if(this.Text=="图像相加")
                                     {//处理
-                                        IM_Arithmetic_Add_Image_AVX((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Add_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相减")
                                     {//处理
-                                        IM_Arithmetic_Sub_Image_AVX((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Sub_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相乘")
                                     {//处理
-                                        IM_Arithmetic_Mult_Image_AVX((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Mult_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                 }
                                 else if(OptSSE.Checked)	//SSE优化版
@@ -249,52 +249,52 @@ namespace Demo
                                         // Load handler: Add, Subtract, AbsDiff, LinearLight.
                                         if(CmbMode.SelectedIndex == 0)
                                         {
-                                            IM_AddImage((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                            IM_AddImage(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                         }
                                         else if(CmbMode.SelectedIndex == 1)
                                         {
-                                            IM_SubtractImage((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                            IM_SubtractImage(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                         }
                                         else if(CmbMode.SelectedIndex==2)
                                         {
-                                            IM_AbsDiffImage((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                            IM_AbsDiffImage(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                         }
                                         else if(CmbMode.SelectedIndex==3)
                                         {
-                                            IM_BlendTwoImage_LinearLight((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                            IM_BlendTwoImage_LinearLight(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                         }
                                     }
                                     else if(this.Text=="NormalizedCrossCorrelation(NCC)")
                                     {
                                         // Radius.Value is passed as the correlation radius. The
                                         // Load handler sets it to 5 for this caption.
-                                        IM_NormalizedCrossCorrelation((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value);
+                                        IM_NormalizedCrossCorrelation(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value);
                                     }
                                     else if(this.Text=="图像相乘")
                                     {//处理
-                                        IM_Arithmetic_Mult_Image_SSE((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Mult_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相加")
                                     {//处理
-                                        IM_Arithmetic_Add_Image_SSE((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Add_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相减")
                                     {//处理
-                                        IM_Arithmetic_Sub_Image_SSE((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Sub_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相除")
-                                        IM_Arithmetic_Div_Image_SSE((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Div_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     else if(this.Text=="图像取大")
                                     {//处理
-                                        IM_Arithmetic_Max_Image_SSE((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_Max_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                     else if(this.Text=="图像取小")
                                     {//处理
-                                        IM_Arithmetic_Min_Image_SSE((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_Min_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                     else if(this.Text=="图像绝对值差")
                                     {//处理
-                                        IM_Arithmetic_AbsDiff_Image_SSE((byte*)(void*)Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_AbsDiff_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                 }
                             }
@@ -307,9 +307,9 @@ namespace Demo
                             float Mutial=0f;
                             // The metrics compare the original (Clone) with the result now in the
                             // canvas. An unchanged image therefore shows zero error.
-                            IM_GetPSNR((byte*)(void*)Clone,(byte*)(void*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out PSNR);
-                            IM_GetSumSquareError((byte*)(void*)Clone,(byte*)(void*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out MSE);
-                            IM_GetMutualInfo((byte*)(void*)Clone,(byte*)(void*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out Mutial);
+                            IM_GetPSNR(Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out PSNR);
+                            IM_GetSumSquareError(Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out MSE);
+                            IM_GetMutualInfo(Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out Mutial);
                             // This is the average time per run in milliseconds. For example,
                             // 500000 ticks at a frequency of 10000000 with loop = 100 gives 500000
                             // × 1000 / 10000000 / 100 = 0.5 ms.
@@ -338,15 +338,15 @@ namespace Demo
                     {
                         if(OptPureC.Checked)	//C语言纯净版
                         {
-                            IM_Arithmetic_Scale_Image_PureC((byte*)(void*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                            IM_Arithmetic_Scale_Image_PureC(Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                         }
                         else if(OptAvx.Checked)	//AVX优化版
                         {
-                            IM_Arithmetic_Scale_Image_AVX((byte*)(void*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                            IM_Arithmetic_Scale_Image_AVX(Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                         }
                         else if(OptSSE.Checked)	//SSE优化版
                         {
-                            IM_Arithmetic_Scale_Image_SSE((byte*)(void*)Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                            IM_Arithmetic_Scale_Image_SSE(Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                         }
                     }
                     QueryPerformanceCounter(ref End);
@@ -354,9 +354,9 @@ namespace Demo
                     float PSNR=0f;
                     float MSE=0f;
                     float Mutial=0f;
-                    IM_GetPSNR((byte*)(void*)Clone,(byte*)(void*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out PSNR);
-                    IM_GetSumSquareError((byte*)(void*)Clone,(byte*)(void*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out MSE);
-                    IM_GetMutualInfo((byte*)(void*)Clone,(byte*)(void*)canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out Mutial);
+                    IM_GetPSNR(Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out PSNR);
+                    IM_GetSumSquareError(Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out MSE);
+                    IM_GetMutualInfo(Clone,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,out Mutial);
                     TimeUse.Text="平均计算用时: "+Math.Round((double)((End-Begin)*1000)/Frequency/loop,2).ToString()+"ms/  PSNR: "+PSNR.ToString()+"/  MSE:"+MSE.ToString()+"/  Mutual:"+Mutial.ToString();
                 }
 
