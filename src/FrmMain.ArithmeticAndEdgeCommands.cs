@@ -81,7 +81,7 @@ namespace Demo
             Byte* data = (Byte*)Marshal.AllocHGlobal(MainCanvas.Image.Height * MainCanvas.Stride);
             // The copy must be taken before the filter runs. The filter writes its output into the
             // canvas buffer, so afterwards data holds the only record of the input.
-            CopyMemory(data, (void*)MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
+            CopyMemory(data, MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
 
             Stopwatch sw = new Stopwatch();
             // The stopwatch brackets only the filter call. The reported milliseconds therefore
@@ -237,7 +237,7 @@ namespace Demo
                 return;
             }
             Byte* data = (Byte*)Marshal.AllocHGlobal(MainCanvas.Image.Height * MainCanvas.Stride);
-            CopyMemory(data, (void*)MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
+            CopyMemory(data, MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
@@ -307,7 +307,7 @@ namespace Demo
                 return;
             }
             Byte* data = (Byte*)Marshal.AllocHGlobal(MainCanvas.Image.Height * MainCanvas.Stride);
-            CopyMemory(data, (void*)MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
+            CopyMemory(data, MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
@@ -357,7 +357,7 @@ namespace Demo
                 return;
             }
             Byte* data = (Byte*)Marshal.AllocHGlobal(MainCanvas.Image.Height * MainCanvas.Stride);
-            CopyMemory(data, (void*)MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
+            CopyMemory(data, MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
@@ -416,7 +416,7 @@ namespace Demo
                 return;
             }
             Byte* data = (Byte*)Marshal.AllocHGlobal(MainCanvas.Image.Height * MainCanvas.Stride);
-            CopyMemory(data, (void*)MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
+            CopyMemory(data, MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
@@ -445,7 +445,7 @@ namespace Demo
                 return;
             }
             Byte* data = (Byte*)Marshal.AllocHGlobal(MainCanvas.Image.Height * MainCanvas.Stride);
-            CopyMemory(data, (void*)MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
+            CopyMemory(data, MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
@@ -473,7 +473,7 @@ namespace Demo
                 return;
             }
             Byte* data = (Byte*)Marshal.AllocHGlobal(MainCanvas.Image.Height * MainCanvas.Stride);
-            CopyMemory(data, (void*)MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
+            CopyMemory(data, MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
@@ -501,7 +501,7 @@ namespace Demo
                 return;
             }
             Byte* data = (Byte*)Marshal.AllocHGlobal(MainCanvas.Image.Height * MainCanvas.Stride);
-            CopyMemory(data, (void*)MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
+            CopyMemory(data, MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
 
             Stopwatch sw = new Stopwatch();
             sw.Start();
@@ -554,7 +554,7 @@ namespace Demo
                 return;
             }
             Byte* data = (Byte*)Marshal.AllocHGlobal(MainCanvas.Image.Height * MainCanvas.Stride);
-            CopyMemory(data, (void*)MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
+            CopyMemory(data, MainCanvas.ImageData, MainCanvas.Image.Height * MainCanvas.Stride);
 
             Stopwatch sw = new Stopwatch();
             sw.Start();

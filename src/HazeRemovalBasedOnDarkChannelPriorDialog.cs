@@ -54,9 +54,9 @@ namespace Demo
             // The backup buffer and every restore use this computed stride, while processing uses
             // canvas.Stride, so the two must agree for a restore to cover the whole image.
             Stride = WIDTHBYTES(canvas.Image.Width * canvas.Channel);
-            Clone = (byte*)(void*)Marshal.AllocHGlobal(canvas.Image.Height * Stride);
+            Clone = (byte*)Marshal.AllocHGlobal(canvas.Image.Height * Stride);
            
-            CopyMemory((void*)Clone, (void*)Parent.ImageData, canvas.Image.Height * Stride);
+            CopyMemory(Clone, Parent.ImageData, canvas.Image.Height * Stride);
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace Demo
             else
             {
                 // With preview off, the canvas shows the original image again.
-                CopyMemory((void*)canvas.ImageData, (void*)Clone, canvas.Image.Height * Stride);
+                CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
             }
             // DoEvents is called before and after the repaint so the image redraws while value
             // changes keep arriving.
@@ -97,7 +97,7 @@ namespace Demo
         private unsafe void btnCancel_Click(object sender, EventArgs e)
         {
             if (Clone == null) return;
-            CopyMemory((void*)canvas.ImageData, (void*)Clone, canvas.Image.Height * Stride);
+            CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
             canvas.Refresh();
         }
 
@@ -107,7 +107,7 @@ namespace Demo
             // pixels back before the backup is freed.
             if (DialogResult != DialogResult.OK)
             {
-                CopyMemory((void*)canvas.ImageData, (void*)Clone, canvas.Image.Height * Stride);
+                CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
                 canvas.Refresh();
             }
             if (Clone != (byte*)0)

@@ -133,11 +133,11 @@ namespace Demo
             Stride = WIDTHBYTES(canvas.Image.Width * canvas.Channel);
             // The buffer holds Height × Stride bytes of the untouched original image. This dialog
             // owns it and frees it when the form closes.
-            Clone = (byte*)(IntPtr)Marshal.AllocHGlobal(canvas.Image.Height * Stride);
+            Clone = (byte*)Marshal.AllocHGlobal(canvas.Image.Height * Stride);
             // The snapshot must be taken before any preview writes into canvas.ImageData. Every
             // operation reads from Clone and writes to the canvas, so each run starts again from
             // the original.
-            CopyMemory((void*)Clone, (void*)(Parent.ImageData), canvas.Image.Height * Stride);
+            CopyMemory(Clone, Parent.ImageData, canvas.Image.Height * Stride);
         }
 
         private unsafe void UpdateCanvas()
@@ -187,58 +187,58 @@ namespace Demo
                                 { //计算
                                     if(this.Text=="图像绝对值差")
                                     {//处理
-                                        IM_Arithmetic_AbsDiff_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_AbsDiff_Image_PureC(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }else if(this.Text=="图像相除")
                                     {
-                                        IM_Arithmetic_Div_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Div_Image_PureC(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }else if(this.Text=="图像取大")
                                     {//处理
-                                        IM_Arithmetic_Max_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_Max_Image_PureC(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                     else if(this.Text=="图像取小")
                                     {//处理
-                                        IM_Arithmetic_Min_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_Min_Image_PureC(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                     else if(this.Text=="图像相加")
                                     {//处理
-                                        IM_Arithmetic_Add_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Add_Image_PureC(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相减")
                                     {//处理
-                                        IM_Arithmetic_Sub_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Sub_Image_PureC(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相乘")
                                     {//处理
-                                        IM_Arithmetic_Mult_Image_PureC(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Mult_Image_PureC(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                 }
                                 else if(OptAvx.Checked)	//AVX优化版
                                 {
                                     if(this.Text=="图像绝对值差")
                                     {//处理
-                                        IM_Arithmetic_AbsDiff_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_AbsDiff_Image_AVX(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }else if(this.Text=="图像相除")
                                     {
-                                        IM_Arithmetic_Div_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Div_Image_AVX(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }else if(this.Text=="图像取大")
                                     {//处理
-                                        IM_Arithmetic_Max_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_Max_Image_AVX(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                     else if(this.Text=="图像取小")
                                     {//处理
-                                        IM_Arithmetic_Min_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_Min_Image_AVX(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                     else if(this.Text=="图像相加")
                                     {//处理
-                                        IM_Arithmetic_Add_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Add_Image_AVX(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相减")
                                     {//处理
-                                        IM_Arithmetic_Sub_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Sub_Image_AVX(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相乘")
                                     {//处理
-                                        IM_Arithmetic_Mult_Image_AVX(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Mult_Image_AVX(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                 }
                                 else if(OptSSE.Checked)	//SSE优化版
@@ -249,52 +249,52 @@ namespace Demo
                                         // Load handler: Add, Subtract, AbsDiff, LinearLight.
                                         if(CmbMode.SelectedIndex == 0)
                                         {
-                                            IM_AddImage(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                            IM_AddImage(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                         }
                                         else if(CmbMode.SelectedIndex == 1)
                                         {
-                                            IM_SubtractImage(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                            IM_SubtractImage(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                         }
                                         else if(CmbMode.SelectedIndex==2)
                                         {
-                                            IM_AbsDiffImage(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                            IM_AbsDiffImage(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                         }
                                         else if(CmbMode.SelectedIndex==3)
                                         {
-                                            IM_BlendTwoImage_LinearLight(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                            IM_BlendTwoImage_LinearLight(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                         }
                                     }
                                     else if(this.Text=="NormalizedCrossCorrelation(NCC)")
                                     {
                                         // Radius.Value is passed as the correlation radius. The
                                         // Load handler sets it to 5 for this caption.
-                                        IM_NormalizedCrossCorrelation(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value);
+                                        IM_NormalizedCrossCorrelation(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value);
                                     }
                                     else if(this.Text=="图像相乘")
                                     {//处理
-                                        IM_Arithmetic_Mult_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Mult_Image_SSE(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相加")
                                     {//处理
-                                        IM_Arithmetic_Add_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Add_Image_SSE(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相减")
                                     {//处理
-                                        IM_Arithmetic_Sub_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Sub_Image_SSE(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     }
                                     else if(this.Text=="图像相除")
-                                        IM_Arithmetic_Div_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
+                                        IM_Arithmetic_Div_Image_SSE(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride,Radius.Value,Add.Value);
                                     else if(this.Text=="图像取大")
                                     {//处理
-                                        IM_Arithmetic_Max_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_Max_Image_SSE(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                     else if(this.Text=="图像取小")
                                     {//处理
-                                        IM_Arithmetic_Min_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_Min_Image_SSE(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                     else if(this.Text=="图像绝对值差")
                                     {//处理
-                                        IM_Arithmetic_AbsDiff_Image_SSE(Clone,(byte*)(void*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
+                                        IM_Arithmetic_AbsDiff_Image_SSE(Clone,(byte*)Feature.Scan0,canvas.ImageData,canvas.Image.Width,canvas.Image.Height,canvas.Stride);
                                     }
                                 }
                             }
@@ -367,7 +367,7 @@ namespace Demo
             {
                 // With preview off, or while Busy, the original pixels are copied back so the
                 // canvas never shows a stale result.
-                CopyMemory((void*)(canvas.ImageData), (void*)Clone, canvas.Image.Height * Stride);
+                CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
             }
             canvas.Refresh();
         }
@@ -379,7 +379,7 @@ namespace Demo
         {
             if (Clone == null) return;
             //还原Bitmap
-            CopyMemory((void*)(canvas.ImageData), (void*)Clone, canvas.Image.Height * Stride);
+            CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
             canvas.Refresh();
         }
 
@@ -389,7 +389,7 @@ namespace Demo
             // original back first.
             if (this.DialogResult != DialogResult.OK)
             {
-                CopyMemory((void*)(canvas.ImageData), (void*)Clone, canvas.Image.Height * Stride);
+                CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
                 canvas.Refresh();
             }
             //释放Bitmap

@@ -108,7 +108,7 @@ namespace Demo
             // Every preview filters from this copy, and Cancel, turning preview off and closing
             // without OK all restore from it. The block lives until FormClosing frees it.
             Clone = (byte*)Marshal.AllocHGlobal(canvas.Image.Height * Stride);
-            CopyMemory(Clone, (void*)Parent.ImageData, canvas.Image.Height * Stride);
+            CopyMemory(Clone, Parent.ImageData, canvas.Image.Height * Stride);
         }
 
         unsafe void UpdateCanvas()
@@ -255,7 +255,7 @@ namespace Demo
             {
                 // With preview off the canvas gets the original pixels back, and no timing or
                 // quality figures are produced.
-                CopyMemory((void*)canvas.ImageData, Clone, canvas.Image.Height * Stride);
+                CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
             }
 
             // Pending messages are pumped before and after the repaint so the canvas and status
@@ -274,7 +274,7 @@ namespace Demo
         {
             if (Clone == null) return;
             // Restores Undo image.
-            CopyMemory((void*)canvas.ImageData, (void*)Clone, canvas.Image.Height * Stride);
+            CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
             canvas.Refresh();
         }
 
@@ -288,7 +288,7 @@ namespace Demo
             if (this.DialogResult != DialogResult.OK)
             {
                 // Restores Undo image.
-                CopyMemory((void*)canvas.ImageData, (void*)Clone, canvas.Image.Height * Stride);
+                CopyMemory(canvas.ImageData, Clone, canvas.Image.Height * Stride);
                 canvas.Refresh();
             }
 
