@@ -452,16 +452,8 @@ namespace Demo
                 
                 // Image.FromFile keeps the file open until the bitmap is disposed at the end of
                 // this branch.
-                Bitmap bitmap;
-                try
-                {
-                    bitmap = (Bitmap)System.Drawing.Image.FromFile(dlg.FileName);
-                }
-                catch (Exception)
-                {
-                    MessageBox.Show("无法打开图像: " + dlg.FileName);
-                    return;
-                }
+                Bitmap bitmap = ReadBitmapFile(dlg.FileName);
+                if (bitmap == null) return;
 
                 // The mark keeps its own pixel format. Its width, height and stride are passed
                 // separately from the canvas values, so its size need not match the canvas.
@@ -975,16 +967,8 @@ namespace Demo
             if (dlg.ShowDialog() == DialogResult.OK)
             {
 
-                Bitmap bitmap;
-                try
-                {
-                    bitmap = (Bitmap)System.Drawing.Image.FromFile(dlg.FileName);
-                }
-                catch (Exception)
-                {
-                    MessageBox.Show("无法打开图像: " + dlg.FileName);
-                    return;
-                }
+                Bitmap bitmap = ReadBitmapFile(dlg.FileName);
+                if (bitmap == null) return;
                 // A 512×512 HaldCLUT holds 262,144 = 64³ cells, one for each mix of 64 levels per
                 // channel. At 24 bits a 512-pixel row is 1,536 bytes, already a multiple of 4, so
                 // the stride equals the packed row width. The call below passes no LUT stride, and

@@ -20,16 +20,8 @@ namespace Demo
             Dlg.Filter = "All files(*.*) |*.*|Bitmap files (*.Bitmap)|*.Bmp|Jpeg files (*.jpg)|*.jpg|Png files (*.png)|*.png";
             if (System.Windows.Forms.DialogResult.OK == Dlg.ShowDialog())
             {
-                Bitmap Img;
-                try
-                {
-                    Img = (Bitmap)Bitmap.FromFile(Dlg.FileName);
-                }
-                catch (Exception)
-                {
-                    MessageBox.Show("无法打开图像: " + Dlg.FileName);
-                    return;
-                }
+                Bitmap Img = ReadBitmapFile(Dlg.FileName);
+                if (Img == null) return;
                 // The template must have the same pixel format as the canvas image. Otherwise
                 // nothing is allocated or processed, and the bitmap is simply disposed below.
                 if (Img.PixelFormat == MainCanvas.Image.PixelFormat)

@@ -45,6 +45,24 @@ namespace Demo
             }
         }
 
+        /// <summary>
+        /// Reads an image file for a command that takes a second image (Image.FromFile keeps the
+        /// file open until the bitmap is disposed). A file that can't be read is reported and gives
+        /// null.
+        /// </summary>
+        private static Bitmap ReadBitmapFile(string FileName)
+        {
+            try
+            {
+                return (Bitmap)System.Drawing.Image.FromFile(FileName);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("无法打开图像: " + FileName);
+                return null;
+            }
+        }
+
         private void OpenImage(string FileName)
         {
             // The canvas copies the pixels, so the file is released at once.
